@@ -1,0 +1,19 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class AIAdvanced : MonoBehaviour
+{
+	public GameObject target;
+
+	public virtual void Start()
+	{
+		// Takes the first object tagged Player; target stays null if none exists.
+		target = GameObject.FindWithTag("Player");
+	}
+
+	public virtual void Main()
+	{
+	}
+}

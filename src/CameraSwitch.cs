@@ -1,0 +1,36 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class CameraSwitch : MonoBehaviour
+{
+	public Camera camera1;
+
+	public Joystick1 CamswitchButton;
+
+	public Camera camera2;
+
+	private bool cameraSwitch;
+
+	public CameraSwitch()
+	{
+		cameraSwitch = true;
+	}
+
+	public virtual void Update()
+	{
+		// This flips once per frame while tapCount stays at 1 or more. The two cameras are always
+		// left in opposite states.
+		if (CamswitchButton.tapCount >= 1)
+		{
+			cameraSwitch = !cameraSwitch;
+			camera1.GetComponent<Camera>().enabled = cameraSwitch;
+			camera2.GetComponent<Camera>().enabled = !cameraSwitch;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

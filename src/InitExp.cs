@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Each left click spawns one explosion prefab. The spawn point is the click ray's direction scaled
+/// by 7 (direction is unit length).
+/// </summary>
+[Serializable]
+public class InitExp : MonoBehaviour
+{
+    public Transform expPrefab;
+
+    public virtual void Update()
+    {
+        if(Input.GetMouseButtonDown(0))
+        {
+            var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Instantiate(expPrefab, ray.direction * 7f, Quaternion.identity);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TrackGenerator : MonoBehaviour
+{
+	public float addDistance;
+	private int[] numbers;
+	public float moveDown;
+	public GameObject[] track1;
+	public Transform spawnpoint;
+	public TrackGenerator(){
+		addDistance=10;
+		moveDown=-10;
+		numbers=new int[]{0,180};
+	}
+	public virtual void OnTriggerEnter (Collider other)
+	{
+		if (other.CompareTag("Player")){
+			CreateNextTrack();
+		}
+	}
+	public virtual void CreateNextTrack ()
+	{
+		int value= Mathf.Abs(UnityEngine.Random.Range(0,track1.Length));
+		// Rotate is relative, so picking 180 flips the spawn point's current heading.
+		spawnpoint.Rotate(0,numbers[UnityEngine.Random.Range(0,numbers.Length)],0);
+		GameObject gameObject=null;
+		gameObject=track1[value];
+		GameObject gameObject_2=(GameObject)Instantiate(gameObject,spawnpoint.position,spawnpoint.rotation);
+		// Moves in local space; defaults drop the trigger 10 and advance it 10.
+		transform.Translate(0,moveDown,addDistance);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class WeaponIndex : MonoBehaviour {
+
+	public int setWeapon= 1;
+	
+	public virtual void Main() {
+	}
+}

@@ -1,0 +1,48 @@
+[System.Serializable]
+public class splatterCore : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject drip;
+	public int numberOfSplatFrom;
+	public int numberOfSplatTo;
+	public UnityEngine.RaycastHit hit;
+	public splatterCore()
+	{
+		this.numberOfSplatFrom = 2;
+		this.numberOfSplatTo = 10;
+	}
+	public virtual void Awake()
+	{
+		int count = -1;
+		// Upper bound is exclusive: defaults give 2 to 9.
+		int total = UnityEngine.Random.Range(this.numberOfSplatFrom, this.numberOfSplatTo);
+		// Starting at -1 with <= casts total + 2 rays, e.g. total 2 gives 4.
+		while (count <= total)
+		{
+			count++;
+			UnityEngine.Vector3 direction = this.transform.TransformDirection(UnityEngine.Random.onUnitSphere * (float)1);
+			if (UnityEngine.Physics.Raycast(this.transform.position, direction, out this.hit, (float)10))
+			{
+				// Offset 0.1 along the normal so the splat sits off the surface.
+				UnityEngine.GameObject splat = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.drip, this.hit.point + this.hit.normal * 0.1f, UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.up, this.hit.normal));
+				// Same factor on x and z; y is left unscaled.
+				float scale = UnityEngine.Random.value;
+				int angle;
+				float scaledX = splat.transform.localScale.x * scale;
+				UnityEngine.Vector3 scaleX = splat.transform.localScale;
+				scaleX.x = scaledX;
+				splat.transform.localScale = scaleX;
+				float scaledZ = splat.transform.localScale.z * scale;
+				UnityEngine.Vector3 scaleZ = splat.transform.localScale;
+				scaleZ.z = scaledZ;
+				splat.transform.localScale = scaleZ;
+				// Exclusive bound: 0, 1 or 2 degrees.
+				angle = UnityEngine.Random.Range(0, 3);
+				splat.transform.RotateAround(this.hit.point, this.hit.normal, (float)angle);
+				UnityEngine.Object.Destroy(splat, (float)3);
+			}
+		}
+	}
+	public virtual void Main()
+	{
+	}
+}
