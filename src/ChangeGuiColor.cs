@@ -25,7 +25,7 @@ public class ChangeGuiColor : MonoBehaviour {
 		else hud.guiTexture.color= notAimColor;
 	}
 	
-	public virtual void Main() {
+	public virtual void Start() {
 		// The check runs after 0.5 s and then every 0.3 s, not every frame.
 		InvokeRepeating("SetHud", 0.5f, 0.3f);
 	}

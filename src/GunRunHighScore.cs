@@ -45,6 +45,7 @@ public class GunRunHighScore : MonoBehaviour
 		
         if(GUI.Button(new Rect(x / 2 + x / 8, y / 2 + y / 9.6f + y / 8, x / 4, y / 4.8f), backButton))
         {
+            Application.LoadLevel("menu");
         }
     }
 

@@ -15,7 +15,7 @@ public class InitExp : MonoBehaviour
         if(Input.GetMouseButtonDown(0))
         {
             var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            Instantiate(expPrefab, ray.direction * 7f, Quaternion.identity);
+            Instantiate(expPrefab, ray.GetPoint(7f), Quaternion.identity);
         }
     }
 

@@ -50,14 +50,11 @@ private CharacterController controller;
 
 void Awake()
 {
-	
+	controller = GetComponent<CharacterController>();
 }
 
 void Main()
 {
-	// Main is not a Unity message, so this assignment depends on something else calling it; Update
-	// dereferences controller on every frame.
-	controller = GetComponent<CharacterController>();
 }
 
 void Start(){
@@ -261,7 +258,7 @@ public void Monkey()
 	if(Quaternion.Angle(transform.rotation, rail.transform.rotation) < 90 )
 		tempRotation = rail.transform.rotation;
 	else
-		tempRotation = Quaternion.Euler(transform.rotation.x,rail.transform.rotation.y-180,transform.rotation.z);
+		tempRotation = Quaternion.Euler(transform.eulerAngles.x,rail.transform.eulerAngles.y-180,transform.eulerAngles.z);
 	transform.rotation = Quaternion.Slerp(transform.rotation , tempRotation , 0.30f);
 
 	moveDirection = new Vector3(0,0,Input.GetAxis("Vertical"));	// Z
@@ -293,8 +290,7 @@ public void Zipline()
 	
 	transform.position = Vector3.Slerp(transform.position, offsetPos, 1.0f);
 	Quaternion tempRotation;
-		// As on the rail, these arguments are quaternion components, not Euler angles.
-		tempRotation = Quaternion.Euler(transform.rotation.x,zipline.transform.rotation.y,transform.rotation.z);
+		tempRotation = Quaternion.Euler(transform.eulerAngles.x,zipline.transform.eulerAngles.y,transform.eulerAngles.z);
 	transform.rotation = Quaternion.Slerp(transform.rotation , tempRotation , 0.30f);
 	
 	// The speed ramps up by a fixed amount each frame, not per second. With the defaults it takes

@@ -1,16 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-/// <summary>
-/// Single allows one shot per trigger hold, Burst three, Auto no limit. The count resets once Fire
-/// stops being called.
-/// </summary>
-public enum BurstMode{
-	Single,
-	Burst,
-	Auto,
-}
-
 ///A weapon class that shoots bullets.
 [System.Serializable]
 [AddComponentMenu ("Shooter Engine/Weapon/Universal Gun")]

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class Wavespawn : MonoBehaviour
+public class WaveSpawn : MonoBehaviour
 {
 	public bool onetime = true;
 

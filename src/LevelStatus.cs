@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LevelStatus
+{
+	/// <summary>
+	/// True while the level's intro plays; the player idles meanwhile.
+	/// </summary>
+	public static bool introIsPlaying;
+}

@@ -1,0 +1,30 @@
+// Test helpers: each test starts from an empty engine and builds its objects as a scene would.
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest {
+	protected SceneTest() { Engine.Reset(); }
+
+	protected static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+	// The runner level's player: a Runner on its CharacterController above a long ground collider.
+	protected static Runner BuildRunner() {
+		GameObject ground = new GameObject("Ground", typeof(BoxCollider));
+		ground.transform.position = new Vector3(0, -0.5f, 500);
+		ground.transform.localScale = new Vector3(100, 1, 1200);
+		GameObject cameraAnim = new GameObject("CameraAnim", typeof(Animation));
+		foreach (string clip in new[] { "cameraRun", "jumpLook", "climb" }) cameraAnim.animation.AddClip(new AnimationClip { length = 1 }, clip);
+		GameObject player = new GameObject("Player", typeof(CharacterController), typeof(Runner));
+		player.tag = "Player";
+		player.transform.position = new Vector3(0, 1, 0);
+		Runner runner = player.GetComponent<Runner>();
+		runner.cameraAnim = cameraAnim;
+		runner.cameraTransform = cameraAnim.transform;
+		runner.whiteScreen = Add<GUITexture>("White");
+		runner.climbAnimations = new[] { "climb" };
+		runner.walkSounds = new[] { new AudioClip { length = 0.2f } };
+		runner.soundObj = new GameObject("Sound");
+		return runner;
+	}
+	protected static GameObject Prefab(string name, params System.Type[] components) { return Engine.MarkAsset(new GameObject(name, components)); }
+}
