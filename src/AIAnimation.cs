@@ -243,7 +243,7 @@ public class AIAnimation : MonoBehaviour
 	
 
 			}
-			else if(!grounded && aiJumping.fallingTimer > aiJumping.fallTimeThreshold){
+			else if(!grounded && aiJumping.fallingTimer >= aiJumping.fallTimeThreshold){
 				aiJumping.fallingTimer += Time.deltaTime;
 				if(aiJumping.fallingTimer > 0.5f)
 					aiJumping.landSound = true;

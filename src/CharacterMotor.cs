@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Moves the object's CharacterController each frame: its velocity accelerates toward
 /// inputMoveDirection * maxForwardSpeed (by the ground or air acceleration), gravity pulls it down,
-/// and inputJump on the ground jumps to jumping.baseHeight. While ladderClimbing there is no gravity
-/// and the input's up/down part moves it.
+/// and inputJump on the ground jumps to jumping.baseHeight. While ladderClimbing there is no gravity,
+/// the input's up/down part moves it and it counts as grounded (no fall, and a jump leaves the ladder).
 /// </summary>
 [System.Serializable]
 [RequireComponent(typeof(CharacterController))]
@@ -16,8 +16,6 @@ public class CharacterMotor : MonoBehaviour
 		public float maxForwardSpeed = 10.0f;
 		public float maxGroundAcceleration = 30.0f;
 		public float maxAirAcceleration = 20.0f;
-		public float gravity = 10.0f;
-		public float maxFallSpeed = 20.0f;
 	}
 
 	[System.Serializable]
@@ -37,6 +35,8 @@ public class CharacterMotor : MonoBehaviour
 	[HideInInspector]
 	public bool ladderClimbing;
 
+	const float gravity = 10.0f;
+	const float maxFallSpeed = 20.0f;
 	CharacterController controller;
 	Vector3 velocity;
 
@@ -63,16 +63,16 @@ public class CharacterMotor : MonoBehaviour
 		velocity += change;
 		if (!ladderClimbing)
 		{
-			velocity.y -= movement.gravity * dt;
-			if (velocity.y < -movement.maxFallSpeed)
-				velocity.y = -movement.maxFallSpeed;
+			velocity.y -= gravity * dt;
+			if (velocity.y < -maxFallSpeed)
+				velocity.y = -maxFallSpeed;
 			if (grounded && inputJump)
-				velocity.y = (float)System.Math.Sqrt(2 * jumping.baseHeight * movement.gravity);
+				velocity.y = (float)System.Math.Sqrt(2 * jumping.baseHeight * gravity);
 		}
 		controller.Move(velocity * dt);
-		grounded = controller.isGrounded;
+		grounded = ladderClimbing || controller.isGrounded;
 		// Landing stops the fall; the next frame's gravity presses it onto the ground again.
-		if (grounded && velocity.y < 0)
+		if (controller.isGrounded && velocity.y < 0)
 			velocity.y = 0;
 	}
 }

@@ -329,7 +329,7 @@ public class FPSAnimation : MonoBehaviour
 					animatedMesh[fpsJumping.jumpingAnimation.name].wrapMode = WrapMode.PingPong;
 				}
 			}
-			else if (!grounded && fpsJumping.fallingTimer > fpsJumping.fallTimeThreshold)
+			else if (!grounded && fpsJumping.fallingTimer >= fpsJumping.fallTimeThreshold)
 			{
 				fpsJumping.fallingTimer += Time.deltaTime;
 				// During a long fall the view drops to crouch height, or 0.2 lower when already

@@ -11,10 +11,6 @@ public class FPSCamera : MonoBehaviour
 {
 	[System.NonSerialized]
 	public static bool downSight;
-	public float yMinLimit = -80f;
-	public float yMaxLimit = 80f;
-	public float recoilReturnSpeed = 10f;
-	public float headBobAngle = 0.5f;
 	[HideInInspector]
 	public float x;
 	[HideInInspector]
@@ -26,6 +22,10 @@ public class FPSCamera : MonoBehaviour
 	[HideInInspector]
 	public float headBobSpeed;
 
+	const float yMinLimit = -80f;
+	const float yMaxLimit = 80f;
+	const float recoilReturnSpeed = 10f;
+	const float headBobAngle = 0.5f;
 	CharacterController controller;
 	bool started;
 	float bobPhase;

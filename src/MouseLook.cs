@@ -8,11 +8,10 @@ using UnityEngine;
 public class MouseLook : MonoBehaviour
 {
 	public RotationAxes axes = RotationAxes.MouseXAndY;
-	public float sensitivityX = 15f;
-	public float sensitivityY = 15f;
-	public float minimumY = -60f;
-	public float maximumY = 60f;
 
+	const float sensitivity = 15f;
+	const float minimumY = -60f;
+	const float maximumY = 60f;
 	float rotationX;
 	float rotationY;
 
@@ -30,14 +29,14 @@ public class MouseLook : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Positive dy looks up.
+	/// dx, dy in mouse axis steps; positive dy looks up.
 	/// </summary>
-	public void Turn(float dx, float dy)
+	protected void Turn(float dx, float dy)
 	{
 		if (axes != RotationAxes.MouseY)
-			rotationX += dx * sensitivityX;
+			rotationX += dx * sensitivity;
 		if (axes != RotationAxes.MouseX)
-			rotationY = Mathf.Clamp(rotationY + dy * sensitivityY, minimumY, maximumY);
+			rotationY = Mathf.Clamp(rotationY + dy * sensitivity, minimumY, maximumY);
 		transform.localRotation = Quaternion.Euler(-rotationY, rotationX, 0);
 	}
 }

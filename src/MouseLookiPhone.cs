@@ -7,14 +7,9 @@ using UnityEngine;
 [System.Serializable]
 public class MouseLookiPhone : MouseLook
 {
+	// Touch deltas are pixels, far larger than mouse axis steps: 30 pixels make one step.
+	const float pixelsPerStep = 30f;
 	Vector2 input;
-
-	public MouseLookiPhone()
-	{
-		// Touch deltas are pixels, far larger than mouse axis steps.
-		sensitivityX = 0.5f;
-		sensitivityY = 0.5f;
-	}
 
 	public override void Update()
 	{
@@ -30,6 +25,6 @@ public class MouseLookiPhone : MouseLook
 
 	public virtual void CustomUpdate()
 	{
-		Turn(input.x, input.y);
+		Turn(input.x / pixelsPerStep, input.y / pixelsPerStep);
 	}
 }

@@ -315,6 +315,7 @@ void OnTriggerEnter(Collider col)
 {
 	if(col.gameObject.tag == "Ledge"  && !hanging){
 		ledge = col;
+		hanging = true;
 	}
 	if(col.gameObject.tag == "Vault" && !vaulting)
 		{

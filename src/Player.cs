@@ -24,10 +24,11 @@ public class Player : MonoBehaviour
 	public WeaponSlot[] weapons = { new WeaponSlot() };
 	public PlayerGUI playerGUI = new PlayerGUI();
 	public FPSPlayer playerHealth;
-	public float throwSpeed = 3.0f;
+
+	const float throwSpeed = 3.0f;
 
 	/// <summary>
-	/// Throws the slot's weapon away: it leaves the player (with throwSpeed forward if it has a
+	/// Throws the slot's weapon away: it leaves the player (3 units per second forward if it has a
 	/// rigidbody) and the slot no longer has it. selectFirst then selects slot 0.
 	/// </summary>
 	public virtual void Drop(int slot, bool selectFirst)

@@ -10,8 +10,6 @@ public class TPSAnimation : MonoBehaviour
 {
 	[System.NonSerialized]
 	public static bool busy;
-	public float yMinLimit = -80f;
-	public float yMaxLimit = 80f;
 	[HideInInspector]
 	public bool aim;
 	[HideInInspector]
@@ -19,6 +17,8 @@ public class TPSAnimation : MonoBehaviour
 	[HideInInspector]
 	public float y;
 
+	const float yMinLimit = -80f;
+	const float yMaxLimit = 80f;
 	TPSCamera tpsCam;
 
 	public virtual void Start()

@@ -7,6 +7,14 @@ public abstract class SceneTest {
 	protected SceneTest() { Engine.Reset(); }
 
 	protected static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+	// A left click for one frame; guiY counts from the top as GUI rects do.
+	protected static void Click(float x, float guiY) {
+		Input.mousePosition = new Vector3(x, Screen.height - guiY, 0);
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		Input.SetMouseButton(0, false);
+		Engine.Step();
+	}
 	// The runner level's player: a Runner on its CharacterController above a long ground collider.
 	protected static Runner BuildRunner() {
 		GameObject ground = new GameObject("Ground", typeof(BoxCollider));

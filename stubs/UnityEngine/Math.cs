@@ -10,10 +10,7 @@ namespace UnityEngine {
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
 		public void Normalize() { float m = magnitude; this = m > 1e-5f ? new Vector2(x / m, y / m) : zero; }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -223,10 +220,10 @@ namespace UnityEngine {
 		public override string ToString() { return "Origin: " + origin + ", Dir: " + direction; }
 	}
 
-	// Seedable; the engine's reset puts it back to seed 0 so that tests repeat.
+	// Seedable; starts at seed 0 and the engine's reset puts it back there, so that runs repeat.
 	public static class Random {
-		static int s = Environment.TickCount;
-		static System.Random rng = new System.Random(s);
+		static int s;
+		static System.Random rng = new System.Random(0);
 		static Random() { Engine.Resetting += () => seed = 0; }
 		public static int seed { get { return s; } set { s = value; rng = new System.Random(value); } }
 		public static float value { get { return (float)rng.NextDouble(); } }
