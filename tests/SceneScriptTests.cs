@@ -7,7 +7,7 @@ public class SceneScriptTests : SceneTest {
 	class BlurEffect : MonoBehaviour { }
 	class GlowEffect : MonoBehaviour { }
 
-	static string On(params Object[] xs) { return string.Concat(xs.Select(x => (x is Behaviour b ? b.enabled : x is Renderer r ? r.enabled : ((GameObject)x).activeSelf) ? "1" : "0")); }
+	static string On(params Object[] xs) { return string.Concat(xs.Select(x => (x is Behaviour b ? b.enabled : x is Renderer r ? r.enabled : ((GameObject)x).active) ? "1" : "0")); }
 	static void At(float time) { Engine.Run(time - Time.time); }
 	static void Near(Vector3 want, Vector3 got) { Assert.True(Vector3.Distance(want, got) < 0.01f, want + " != " + got); }
 	static T Make<T>(string name, params System.Type[] others) where T : Component { return new GameObject(name, others).AddComponent<T>(); }

@@ -20,7 +20,6 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) { return gameObjectValue.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObjectValue.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObjectValue.GetComponent<T>(); }
-		public Component[] GetComponents(Type type) { return gameObjectValue.GetComponents(type); }
 		public Component GetComponentInChildren(Type type) { return gameObjectValue.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObjectValue.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type) { return gameObjectValue.GetComponentsInChildren(type); }
@@ -67,23 +66,14 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
-		public bool useGUILayout = true;
-
 		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value) {
-			return Engine.StartCoroutine(this, Engine.Call(this, methodName, value, value != null, false) as IEnumerator, methodName);
-		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 	}
 
 	public class YieldInstruction { }
@@ -91,12 +81,9 @@ namespace UnityEngine {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
-		internal string methodName;
 		internal IEnumerator routine;
-		internal Coroutine inner;
 		internal object waitFor;
 		internal float resumeTime;
 		internal int resumeFrame;

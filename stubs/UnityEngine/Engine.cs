@@ -118,7 +118,7 @@ namespace UnityEngine {
 			foreach (Component c in g.components.ToArray()) {
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null || !mb.awoken || !mb.enabledValue) continue;
-				if (!now) StopCoroutines(mb, null);
+				if (!now) StopCoroutines(mb);
 				Call(mb, now ? "OnEnable" : "OnDisable", null, false);
 			}
 			if (now && inFrame) Wake(g);
@@ -149,8 +149,7 @@ namespace UnityEngine {
 			return methods[key] = list.ToArray();
 		}
 		internal static bool Has(MonoBehaviour mb, string name) { return Methods(mb.GetType(), name).Length > 0; }
-		internal static object Call(MonoBehaviour mb, string name, object arg, bool hasArg) { return Call(mb, name, arg, hasArg, true); }
-		internal static object Call(MonoBehaviour mb, string name, object arg, bool hasArg, bool startRoutine) {
+		internal static object Call(MonoBehaviour mb, string name, object arg, bool hasArg) {
 			MethodInfo[] found = Methods(mb.GetType(), name);
 			if (found.Length == 0) return null;
 			MethodInfo m = Array.Find(found, x => x.GetParameters().Length == (hasArg ? 1 : 0)) ?? found[0];
@@ -164,7 +163,7 @@ namespace UnityEngine {
 			object result;
 			try { result = m.Invoke(mb, args); }
 			catch (TargetInvocationException e) { LogError(e.InnerException.ToString()); return null; }
-			if (startRoutine && result is IEnumerator) return StartCoroutine(mb, (IEnumerator)result, name);
+			if (result is IEnumerator) return StartCoroutine(mb, (IEnumerator)result);
 			return result;
 		}
 		internal static void Send(List<GameObject> targets, string name, object arg, SendMessageOptions options) {
@@ -185,8 +184,8 @@ namespace UnityEngine {
 			Console.Error.WriteLine(message);
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name) {
-			Coroutine co = new Coroutine { owner = owner, routine = routine, methodName = name };
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
+			Coroutine co = new Coroutine { owner = owner, routine = routine };
 			if (routine == null) { co.done = true; return co; }
 			coroutines.Add(co);
 			Advance(co);
@@ -198,7 +197,7 @@ namespace UnityEngine {
 			catch (Exception e) { LogError(e.ToString()); more = false; }
 			if (!more || !co.owner) { Stop(co); return; }
 			object y = co.routine.Current;
-			if (y is IEnumerator) y = StartCoroutine(co.owner, (IEnumerator)y, null);
+			if (y is IEnumerator) y = StartCoroutine(co.owner, (IEnumerator)y);
 			co.waitFor = y;
 			co.resumeFrame = Time.frameCount + 1;
 			if (y is WaitForSeconds) co.resumeTime = Time.time + ((WaitForSeconds)y).seconds;
@@ -211,9 +210,9 @@ namespace UnityEngine {
 			return Time.frameCount >= co.resumeFrame;
 		}
 		static void Stop(Coroutine co) { co.done = true; coroutines.Remove(co); }
-		internal static void StopCoroutines(MonoBehaviour owner, string name) {
+		internal static void StopCoroutines(MonoBehaviour owner) {
 			foreach (Coroutine co in coroutines.ToArray())
-				if (co.owner == owner && (name == null || co.methodName == name)) Stop(co);
+				if (co.owner == owner) Stop(co);
 		}
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float rate) {
@@ -222,7 +221,6 @@ namespace UnityEngine {
 		internal static void CancelInvoke(MonoBehaviour owner, string method) {
 			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
 		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Exists(i => i.owner == owner && i.method == method); }
 		static void RunInvokes() {
 			foreach (Invocation i in invokes.ToArray()) {
 				for (int n = 0; n < 1000 && invokes.Contains(i) && i.time <= Time.time; n++) {
@@ -261,7 +259,7 @@ namespace UnityEngine {
 			if (mb != null && mb.awoken && !IsAsset(mb.gameObject)) {
 				if (active && mb.enabledValue) Call(mb, "OnDisable", null, false);
 				Call(mb, "OnDestroy", null, false);
-				StopCoroutines(mb, null);
+				StopCoroutines(mb);
 				CancelInvoke(mb, null);
 			}
 			c.destroyed = true;

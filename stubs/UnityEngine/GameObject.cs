@@ -24,12 +24,11 @@ namespace UnityEngine {
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 
-		public bool activeSelf { get { return activeSelfValue; } }
-		public bool activeInHierarchy {
+		internal bool activeInHierarchy {
 			get { Transform p = transform.parent; return activeSelfValue && !destroyed && (p == null || p.gameObject.activeInHierarchy); }
 		}
 		public bool active { get { return activeSelfValue; } set { SetActive(value); } }
-		public void SetActive(bool value) {
+		void SetActive(bool value) {
 			if (value == activeSelfValue) return;
 			List<GameObject> tree = new List<GameObject>();
 			Collect(tree);
@@ -73,7 +72,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component[] GetComponents(Type type) { return components.FindAll(type.IsInstanceOfType).ToArray(); }
 		public Component GetComponentInChildren(Type type) {
 			Component[] all = GetComponentsInChildren(type);
 			return all.Length > 0 ? all[0] : null;
@@ -133,7 +131,6 @@ namespace UnityEngine {
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			return Engine.SceneObjects().FindAll(g => g.tagValue == tag && g.activeInHierarchy).ToArray();
 		}

@@ -11,8 +11,6 @@ namespace UnityEngine {
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public int GetInstanceID() { return id; }
-
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static bool operator ==(Object a, Object b) {
 			bool an = IsNull(a), bn = IsNull(b);
@@ -26,8 +24,6 @@ namespace UnityEngine {
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object target) { }
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }

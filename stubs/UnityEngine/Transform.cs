@@ -13,7 +13,6 @@ namespace UnityEngine {
 		public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
 		public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; } }
 		public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; } }
-		public Vector3 localEulerAngles { get { return localRotationValue.eulerAngles; } set { localRotationValue = Quaternion.Euler(value); } }
 
 		public Vector3 position {
 			get { return parentValue == null ? localPositionValue : parentValue.TransformPoint(localPositionValue); }
@@ -27,8 +26,8 @@ namespace UnityEngine {
 		public Vector3 lossyScale { get { return parentValue == null ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform parent {
 			get { return parentValue; }
@@ -71,36 +70,24 @@ namespace UnityEngine {
 		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo) {
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-		public void Rotate(Vector3 eulerAngles, Space relativeTo) {
-			Quaternion q = Quaternion.Euler(eulerAngles);
+		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
+		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(xAngle, yAngle, zAngle, Space.Self); }
+		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) {
+			Quaternion q = Quaternion.Euler(xAngle, yAngle, zAngle);
 			if (relativeTo == Space.Self) localRotationValue = localRotationValue * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo) {
-			if (relativeTo == Space.Self) localRotationValue = localRotationValue * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
+		public void Rotate(Vector3 axis, float angle) { localRotationValue = localRotationValue * Quaternion.AngleAxis(angle, axis); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle) {
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
+		public void LookAt(Transform target) { LookAt(target.position); }
+		public void LookAt(Vector3 worldPosition) {
 			Vector3 d = worldPosition - position;
-			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
+			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 	}
 }
