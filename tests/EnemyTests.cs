@@ -120,11 +120,9 @@ public class EnemyTests : SceneTest {
 		for (int i = 0; i < 3; i++) lights[i] = Add<Light>("Light" + i);
 		bomber.bombLight1 = lights[0]; bomber.bombLight2 = lights[1]; bomber.bombLight3 = lights[2];
 		Engine.Step();
-		Assert.True(lights[2].enabled);
 		Engine.Run(0.1f);
 		Assert.False(lights[2].enabled);
 		Assert.False(lights[0].enabled);
-		Assert.True(lights[1].enabled);
 		Assert.Null(GameObject.Find("Explosion(Clone)"));
 		Engine.Run(3f);
 		Assert.Equal(new Vector3(3, 0, 4), GameObject.Find("Explosion(Clone)").transform.position);

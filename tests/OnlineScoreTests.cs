@@ -95,6 +95,10 @@ public class OnlineScoreTests : SceneTest, IDisposable {
 		over.nameMesh = Add<TextMesh>("NameText");
 		over.highMesh = Add<TextMesh>("HighText");
 		over.ScoreObj = scores.guiText;
+		MusicControl music = Add<MusicControl>("Music");
+		music.musicObj = music.soundObj = music.gameObject.AddComponent<AudioSource>().gameObject;
+		music.myMusic = new[] { new AudioClip { length = 60 } };
+		over.musicObj = music.gameObject;
 		Engine.Step();
 		Assert.Equal("GAME OVER!  \n \nSCORE: 120", over.scoreText.text);
 		Click(175, 576); // Post
@@ -104,6 +108,9 @@ public class OnlineScoreTests : SceneTest, IDisposable {
 		Click(838, 576); // Send
 		Assert.True(Wait(() => over.highMesh.text.StartsWith("Global")));
 		Assert.Equal("Global highscores \n \nBob 300\nAnnabe   : 120\n", over.highMesh.text);
+		Click(516, 576); // Play again
+		Assert.True(Engine.Run(2, () => Engine.LevelRequested != null));
+		Assert.Equal("run", Engine.LevelRequested);
 		Assert.Empty(Engine.Errors);
 	}
 
