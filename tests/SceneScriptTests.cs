@@ -53,7 +53,7 @@ public class SceneScriptTests : SceneTest {
 		Assert.Equal("11100010000", On(shown));
 		At(30.1f);
 		Assert.Equal("11100000110", On(shown));
-		At(31.1f);
+		At(31.2f);
 		Assert.Equal("11100000101", On(shown));
 		At(35.1f);
 		Assert.Equal("01100", On(ending));

@@ -20,7 +20,7 @@ namespace UnityEngine {
 		static bool inFrame;
 
 		// Clears static state of the stand-in's parts (each subscribes from its static constructor).
-		public static event Action Resetting;
+		internal static event Action Resetting;
 		// The level last asked for by Application.LoadLevel (a name or an index), and whether Quit was asked.
 		public static object LevelRequested;
 		public static bool QuitRequested;
@@ -28,7 +28,7 @@ namespace UnityEngine {
 		public static List<string> Errors = new List<string>();
 
 		public static void Reset() {
-			foreach (GameObject g in objects) g.destroyed = true;
+			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); Errors.Clear();
 			fixedTime = 0f; inFrame = false;
 			LevelRequested = null; QuitRequested = false;
@@ -44,7 +44,7 @@ namespace UnityEngine {
 		// Runs frames of dt seconds until the given seconds of real time have passed or stop() is true.
 		public static bool Run(float seconds) { return Run(seconds, null); }
 		public static bool Run(float seconds, Func<bool> stop) {
-			for (float t = 0f; t < seconds; t += 1f / 60f) {
+			for (int frames = (int)Math.Round(seconds * 60f); frames > 0; frames--) {
 				Step(1f / 60f);
 				if (stop != null && stop()) return true;
 			}
@@ -117,8 +117,9 @@ namespace UnityEngine {
 			if (now == before || IsAsset(g)) return;
 			foreach (Component c in g.components.ToArray()) {
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || !mb.awoken || !mb.enabledValue) continue;
+				if (mb == null || !mb.awoken) continue;
 				if (!now) StopCoroutines(mb);
+				if (!mb.enabledValue) continue;
 				Call(mb, now ? "OnEnable" : "OnDisable", null, false);
 			}
 			if (now && inFrame) Wake(g);

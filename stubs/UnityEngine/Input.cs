@@ -55,7 +55,7 @@ namespace UnityEngine {
 			Touch touch = touchList[i];
 			touch.deltaPosition = position - touch.position;
 			touch.position = position;
-			touch.phase = TouchPhase.Moved;
+			if (touch.phase != TouchPhase.Began) touch.phase = TouchPhase.Moved;
 			touchList[i] = touch;
 		}
 		public static void EndTouch(int fingerId) {
@@ -79,6 +79,7 @@ namespace UnityEngine {
 		}
 		internal static void ResetInput() {
 			axes.Clear(); held.Clear(); wasHeld.Clear(); touchList.Clear();
+			nextFinger = 0;
 			mousePosition = acceleration = Vector3.zero;
 			inputString = "";
 		}

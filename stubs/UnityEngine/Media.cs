@@ -123,7 +123,7 @@ namespace UnityEngine {
 
 		internal override void EngineUpdate(float deltaTime) {
 			if (!playing || !enabled) return;
-			playTime += deltaTime;
+			playTime += Time.realDeltaTime;
 			if (!loop && (!clip || playTime >= clip.length)) playing = false;
 		}
 	}

@@ -7,11 +7,9 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public static class PlayerPrefs {
 		static Dictionary<string, object> values = new Dictionary<string, object>();
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+		public static int GetInt(string key) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : 0; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+		public static string GetString(string key) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static void DeleteAll() { values.Clear(); }
 	}
@@ -33,9 +31,7 @@ namespace UnityEngine {
 	public static class Debug {
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Engine.LogError(message == null ? "Null" : message.ToString()); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 

@@ -25,7 +25,6 @@ namespace UnityEngine {
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.ScheduleDestroy(obj, t); }
 
-		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
 
 		public static Object FindObjectOfType(Type type) {

@@ -4,11 +4,13 @@ namespace UnityEngine {
 		public static float time, deltaTime, smoothDeltaTime, realtimeSinceStartup;
 		public static float fixedDeltaTime = 0.02f, timeScale = 1f;
 		public static int frameCount;
+		// The frame's unscaled time, for what plays in real time (audio).
+		internal static float realDeltaTime;
 
 		internal static void BeginFrame(float dt) {
 			deltaTime = smoothDeltaTime = dt * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += dt;
+			realtimeSinceStartup += realDeltaTime = dt;
 			frameCount++;
 		}
 		internal static void ResetTime() {
