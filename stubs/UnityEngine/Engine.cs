@@ -138,7 +138,7 @@ namespace UnityEngine {
 		}
 
 		// Finds a message by name on the script (public or not, through its base classes) and calls it;
-		// one that returns IEnumerator is started as a coroutine. Gives false when there is no such method.
+		// one that returns IEnumerator is started as a coroutine. Does nothing when there is no such method.
 		static MethodInfo[] Methods(Type type, string name) {
 			string key = type.FullName + ":" + name;
 			MethodInfo[] found;
@@ -150,9 +150,9 @@ namespace UnityEngine {
 			return methods[key] = list.ToArray();
 		}
 		internal static bool Has(MonoBehaviour mb, string name) { return Methods(mb.GetType(), name).Length > 0; }
-		internal static object Call(MonoBehaviour mb, string name, object arg, bool hasArg) {
+		internal static void Call(MonoBehaviour mb, string name, object arg, bool hasArg) {
 			MethodInfo[] found = Methods(mb.GetType(), name);
-			if (found.Length == 0) return null;
+			if (found.Length == 0) return;
 			MethodInfo m = Array.Find(found, x => x.GetParameters().Length == (hasArg ? 1 : 0)) ?? found[0];
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = new object[ps.Length];
@@ -163,9 +163,8 @@ namespace UnityEngine {
 			}
 			object result;
 			try { result = m.Invoke(mb, args); }
-			catch (TargetInvocationException e) { LogError(e.InnerException.ToString()); return null; }
-			if (result is IEnumerator) return StartCoroutine(mb, (IEnumerator)result);
-			return result;
+			catch (TargetInvocationException e) { LogError(e.InnerException.ToString()); return; }
+			if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result);
 		}
 		internal static void Send(List<GameObject> targets, string name, object arg, SendMessageOptions options) {
 			int receivers = 0;
@@ -277,7 +276,6 @@ namespace UnityEngine {
 			copy.name = source.name + "(Clone)";
 			copy.transform.localPositionValue = position ?? source.transform.position;
 			copy.transform.localRotationValue = rotation ?? source.transform.rotation;
-			copy.transform.localScaleValue = source.transform.localScaleValue;
 			foreach (Component[] pair in pairs) CopyFields(pair[0], pair[1], map);
 			foreach (Component[] pair in pairs) pair[1].AfterCopy(pair[0]);
 			if (inFrame) {
