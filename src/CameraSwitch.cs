@@ -20,9 +20,9 @@ public class CameraSwitch : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// This flips once per frame while tapCount stays at 1 or more. The two cameras are always
-		// left in opposite states.
-		if (CamswitchButton.tapCount >= 1)
+		// One swap a tap, on the frame the finger lifts. The two cameras are always left in opposite
+		// states.
+		if (CamswitchButton.tapCount >= 1 && !CamswitchButton.IsFingerDown())
 		{
 			cameraSwitch = !cameraSwitch;
 			camera1.GetComponent<Camera>().enabled = cameraSwitch;

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Each left click spawns one explosion prefab. The spawn point is the click ray's direction scaled
-/// by 7 (direction is unit length).
+/// Each left click spawns one explosion prefab. The spawn point is the click ray's point 7 units
+/// from the camera.
 /// </summary>
 [Serializable]
 public class InitExp : MonoBehaviour

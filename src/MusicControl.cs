@@ -9,7 +9,7 @@ public class MusicControl : MonoBehaviour {
 	public GameObject soundObj;
 	
 	public GUITexture whiteScreen;
-	public bool end=true;
+	public bool end=false;
 	
 	public float volume = 0.3f;
 	public void  Start (){
@@ -53,8 +53,6 @@ public class MusicControl : MonoBehaviour {
 		if(Time.timeScale>.06f&&musicOn)
 		musicObj.audio.volume=volume;
 		
-			// end starts true and is only ever set to true, so this 0.02 overrides the volumes set
-			// above it on every frame.
 			if(end==true){
 				musicObj.audio.volume=.02f;
 				

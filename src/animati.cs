@@ -6,12 +6,12 @@ public class animati : MonoBehaviour
 	
 	public virtual void  Start (){
 	
-	// Shoot plays once on layer 10, above walk (2) and idle (1), overriding them.
+	// Shoot plays once on layer 10, above walk and idle, which share layer 1 and cross-fade.
 	animation.wrapMode = WrapMode.Loop;
 	animation["shoot"].wrapMode = WrapMode.Once;
 	
 	animation["shoot"].layer = 10;
-	animation["walk"].layer = 2;
+	animation["walk"].layer = 1;
 	animation["idle"].layer = 1;
 	
 	animation.Stop();

@@ -223,7 +223,6 @@ public class RunnerGameTests : SceneTest {
 	public void MusicControlPlaysRandomTracksFollowsTimeScaleAndPipiecLowersIt() {
 		PlayerPrefs.SetInt("soundBol", 1);
 		MusicControl music = Music();
-		music.end = false;
 		Engine.Step();
 		AudioSource track = music.musicObj.audio;
 		Assert.Equal(0f, music.soundObj.audio.volume);
@@ -349,12 +348,14 @@ public class RunnerGameTests : SceneTest {
 		Input.AddTouch(new Vector2(500, 300));
 		Engine.Step();
 		Assert.True(cameras.camera1.enabled);
-		Engine.Step();
-		Assert.True(cameras.camera1.enabled);
-		Input.AddTouch(new Vector2(50, 50));
-		Engine.Step();
-		Assert.False(cameras.camera1.enabled);
-		Assert.True(cameras.camera2.enabled);
+		foreach (bool back in new[] { false, true }) {
+			int id = Input.AddTouch(new Vector2(50, 50));
+			Engine.Run(0.05f);	// held for three frames
+			Input.EndTouch(id);
+			Engine.Run(0.5f);
+			Assert.Equal(back, cameras.camera1.enabled);
+			Assert.Equal(!back, cameras.camera2.enabled);
+		}
 	}
 
 	[Fact]

@@ -319,10 +319,13 @@ public class SceneScriptTests : SceneTest {
 		Input.SetAxis("Vertical", 1);
 		Input.SetButton("Fire1", true);
 		Engine.Step();
-		Assert.Equal("111", Playing(soldier));
+		Assert.Equal("110", Playing(soldier));
 		Input.SetButton("Fire1", false);
 		At(1.3f);
-		Assert.Equal("011", Playing(soldier));
+		Assert.Equal("010", Playing(soldier));
+		Input.SetAxis("Vertical", 0);
+		Engine.Step();
+		Assert.Equal("001", Playing(soldier));
 	}
 
 	[Fact]

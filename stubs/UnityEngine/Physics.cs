@@ -159,16 +159,20 @@ namespace UnityEngine {
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) {
 			hitInfo = new RaycastHit();
-			Vector3 d = direction.normalized;
-			if (d == Vector3.zero) return false;
 			bool any = false;
+			foreach (RaycastHit hit in RaycastAll(origin, direction, distance, layerMask))
+				if (!any || hit.distance < hitInfo.distance) { any = true; hitInfo = hit; }
+			return any;
+		}
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) {
+			List<RaycastHit> hits = new List<RaycastHit>();
+			Vector3 d = direction.normalized;
 			foreach (Collider c in All()) {
 				float t; Vector3 n;
-				if ((layerMask & (1 << c.gameObject.layer)) == 0 || !c.GetBox().Cast(origin, d, out t, out n) || t > distance || (any && t >= hitInfo.distance)) continue;
-				any = true;
-				hitInfo.collider = c; hitInfo.distance = t; hitInfo.normal = n; hitInfo.point = origin + d * t;
+				if (d == Vector3.zero || (layerMask & (1 << c.gameObject.layer)) == 0 || !c.GetBox().Cast(origin, d, out t, out n) || t > distance) continue;
+				hits.Add(new RaycastHit { collider = c, distance = t, normal = n, point = origin + d * t });
 			}
-			return any;
+			return hits.ToArray();
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) {
 			return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask);
