@@ -238,8 +238,6 @@ public class EnemyTests : SceneTest {
 		ai.aiNoLocomotion.hasNoLocomotion = true;
 		ai.aiAnims = new[] { new AIAnims { noLocomotionStand = new AnimationClip { name = "stand" }, noLocomotionWalk = new AnimationClip { name = "walk" }, noLocomotionRun = new AnimationClip { name = "run" } } };
 		ai.aiJumping.jumpingAnimation = new AnimationClip { name = "jump" };
-		ai.aiIdle.idleAnimations = new AnimationClip[0];
-		ai.aiIdle.idleSounds = new AudioClip[0];
 		return ai;
 	}
 
@@ -269,7 +267,6 @@ public class EnemyTests : SceneTest {
 		new GameObject("Camera", typeof(Camera)).tag = "MainCamera";
 		UnderwaterEffects water = Add<UnderwaterEffects>("Water");
 		water.waterLevel = 1.7f;
-		water.disableEffects = new string[0];
 		GameObject head = new GameObject("Head", typeof(WaterInteractions));
 		head.transform.parent = ai.transform;
 		head.transform.localPosition = new Vector3(0, 0.8f, 0);

@@ -128,6 +128,37 @@ public class PlayerRigTests : SceneTest {
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Two taps on a button; the second stays down until the returned finger lifts.
+	static int DoubleTap(float x) {
+		int first = Input.AddTouch(new Vector2(x, 50));
+		Engine.Step();
+		Input.EndTouch(first);
+		Engine.Step();
+		int second = Input.AddTouch(new Vector2(x, 50));
+		Engine.Step();
+		return second;
+	}
+
+	[Fact]
+	public void DoubleTapsOnThePadsJumpRaiseTheGunAndFire() {
+		FPSAnimation anim = FpsPlayer(0);
+		UniversalGun gun = anim.GetComponent<Player>().weapons[1].weapon;
+		anim.fpsMovement.jumpJoystick = Button(0);
+		anim.fpsMovement.fireJoystick = Button(800);
+		Engine.Run(0.5f);
+		int finger = DoubleTap(50);
+		Assert.True(Engine.Run(1, () => anim.transform.position.y > 1.3f));
+		Input.EndTouch(finger);
+		Assert.True(Engine.Run(2, () => anim.grounded));
+		Input.EndTouch(DoubleTap(850));
+		Engine.Run(0.5f);
+		Assert.True(anim.aim);
+		Assert.Equal(30, gun.bulletsLeft);
+		DoubleTap(850);
+		Engine.Run(0.5f);
+		Assert.InRange(gun.bulletsLeft, 24, 27);
+	}
+
 	[Fact]
 	public void TpsAnimationDrivesTheCameraThatSwitchesViewAndSightsTheScope() {
 		GameObject root = new GameObject("Player", typeof(Player), typeof(TPSAnimation));

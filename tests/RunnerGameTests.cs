@@ -395,11 +395,6 @@ public class RunnerGameTests : SceneTest {
 		zone.transform.localScale = new Vector3(20, 4, 1);
 		return zone.AddComponent<T>();
 	}
-	static Joystick1 Button(float x) {
-		Joystick1 button = Add<Joystick1>("Button");
-		button.guiTexture.pixelInset = new Rect(x, 0, 100, 100);
-		return button;
-	}
 	// The menu once its white screen has faded out.
 	static GunRunMenu Menu() {
 		GunRunMenu menu = Add<GunRunMenu>("Menu");

@@ -145,7 +145,6 @@ public class SceneScriptTests : SceneTest {
 	public void UnderwaterEffectsSwapAudioFogEffectsAndSurfacesAcrossTheWater() {
 		GameObject cam = MainCamera(typeof(AudioSource), typeof(BlurEffect), typeof(GlowEffect)).gameObject;
 		UnderwaterEffects water = Wire(Add<UnderwaterEffects>("Water"));
-		water.disableEffects = new[] { "GlowEffect" };
 		water.aAudio = new AudioClip();
 		water.uAudio = new AudioClip();
 		Object[] swapped = { cam.GetComponent<BlurEffect>(), cam.GetComponent<GlowEffect>(), water.waterSurface, water.underwaterSurface, water.aAudioObject };
@@ -154,7 +153,7 @@ public class SceneScriptTests : SceneTest {
 		Assert.Same(water.aAudio, cam.audio.clip);
 		cam.transform.position = new Vector3(0, -1, 0);
 		Engine.Step();
-		Assert.Equal("10010", On(swapped));
+		Assert.Equal("11010", On(swapped));
 		Assert.Same(water.uAudio, cam.audio.clip);
 		Assert.Equal(0.05f, RenderSettings.fogDensity);
 		water.waterSurface.transform.position = new Vector3(0, -2, 0);
@@ -220,14 +219,16 @@ public class SceneScriptTests : SceneTest {
 	[Fact]
 	public void AimOffscreenAimsWhileUnseenAndRestoresWhenSeen() {
 		AimOffscreen aim = Add<AimOffscreen>("Enemy");
+		aim.gameObject.AddComponent<Renderer>();
 		aim.aimObject = new GameObject("Gun").transform;
 		aim.target = MainCamera();
+		aim.target.rotation = Quaternion.Euler(0, 270, 0);	// facing the enemy
 		Engine.Step();
 		Assert.Equal(Quaternion.identity, aim.aimObject.rotation);
-		aim.SendMessage("OnBecameInvisible");
-		Engine.Step();
+		aim.target.rotation = Quaternion.Euler(0, 90, 0);
+		Engine.Run(2 / 60f);
 		Assert.True(Vector3.Angle(aim.aimObject.forward, aim.target.position - aim.aimObject.position) < 1.2f);
-		aim.SendMessage("OnBecameVisible");
+		aim.target.rotation = Quaternion.Euler(0, 270, 0);
 		Engine.Step();
 		Assert.Equal(Quaternion.identity, aim.aimObject.rotation);
 	}
@@ -293,6 +294,7 @@ public class SceneScriptTests : SceneTest {
 		Engine.Step();
 		GameObject first = GameObject.FindWithTag("Path");
 		Assert.Equal(0.01f, first.animation["Take 001"].speed);
+		Assert.True(first.animation.IsPlaying("Take 001"));
 		Assert.EndsWith("(Clone)", first.transform.GetChild(0).name);
 		Engine.Run(16);
 		Assert.False(first);

@@ -34,5 +34,11 @@ public abstract class SceneTest {
 		runner.soundObj = new GameObject("Sound");
 		return runner;
 	}
+	// An on-screen touch button, 100 pixels square, on the bottom edge at x.
+	protected static Joystick1 Button(float x) {
+		Joystick1 button = Add<Joystick1>("Button");
+		button.guiTexture.pixelInset = new Rect(x, 0, 100, 100);
+		return button;
+	}
 	protected static GameObject Prefab(string name, params System.Type[] components) { return Engine.MarkAsset(new GameObject(name, components)); }
 }

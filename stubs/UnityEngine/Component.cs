@@ -5,6 +5,7 @@ using System.Collections;
 namespace UnityEngine {
 	public class Component : Object {
 		internal GameObject gameObjectValue;
+		internal bool awoken;
 
 		public GameObject gameObject { get { return gameObjectValue; } internal set { gameObjectValue = value; } }
 		public Transform transform { get { return gameObjectValue.transform; } }
@@ -12,8 +13,10 @@ namespace UnityEngine {
 		public string tag { get { return gameObjectValue.tag; } set { gameObjectValue.tag = value; } }
 		public bool CompareTag(string tag) { return gameObjectValue.CompareTag(tag); }
 
-		// Per-frame engine work of the stand-in's own components (animation time, particles, audio).
+		// Per-frame engine work of the stand-in's own components (animation time, particles, audio), and what
+		// they do once when their object first wakes in the scene.
 		internal virtual void EngineUpdate(float deltaTime) { }
+		internal virtual void EngineAwake() { }
 		// Called on a copy made by Instantiate after its fields were copied.
 		internal virtual void AfterCopy(Component original) { }
 
@@ -65,7 +68,7 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Behaviour {
-		internal bool awoken, started;
+		internal bool started;
 		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }

@@ -53,7 +53,7 @@ namespace UnityEngine {
 		public static void Step() { Step(1f / 60f); }
 
 		// One frame: Awake/Start, fixed steps with physics, Update, coroutines, Invoke, engine components,
-		// LateUpdate, OnGUI, then the frame's Destroy calls.
+		// LateUpdate, visibility messages, OnGUI, then the frame's Destroy calls.
 		public static void Step(float dt) {
 			inFrame = true;
 			Time.BeginFrame(dt);
@@ -78,6 +78,7 @@ namespace UnityEngine {
 			foreach (GameObject g in SceneObjects())
 				if (g.activeInHierarchy) foreach (Component c in g.components.ToArray()) if (c) c.EngineUpdate(Time.deltaTime);
 			foreach (MonoBehaviour mb in Live()) if (StartOnce(mb)) Call(mb, "LateUpdate", null, false);
+			Renderer.SendVisibility();
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Live()) if (StartOnce(mb)) Call(mb, "OnGUI", null, false);
 			foreach (PendingDestroy d in destroys.ToArray())
@@ -102,9 +103,10 @@ namespace UnityEngine {
 		}
 		static void Wake(GameObject g) {
 			foreach (Component c in g.components.ToArray()) {
+				if (c.awoken || !g.activeInHierarchy) continue;
+				c.awoken = true;
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || mb.awoken || !g.activeInHierarchy) continue;
-				mb.awoken = true;
+				if (mb == null) { c.EngineAwake(); continue; }
 				Call(mb, "Awake", null, false);
 				if (mb && mb.enabledValue && g.activeInHierarchy) Call(mb, "OnEnable", null, false);
 			}
@@ -307,6 +309,25 @@ namespace UnityEngine {
 			if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsNotSerialized) return false;
 			if (f.DeclaringType.Assembly == typeof(Object).Assembly) return true;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+		}
+		// A script added to the scene gets what the scene's data holds for the serialized fields its author left
+		// empty: an empty array, and an instance of a [Serializable] class in a field or an array element.
+		internal static void FillSerialized(object target, int depth) {
+			for (Type t = target.GetType(); t != null && t.Assembly != typeof(Object).Assembly && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (Serialized(f)) f.SetValue(target, Filled(f.GetValue(target), f.FieldType, depth));
+		}
+		static object Filled(object value, Type type, int depth) {
+			if (type.IsArray && type.GetArrayRank() == 1) {
+				Array a = (Array)value ?? Array.CreateInstance(type.GetElementType(), 0);
+				for (int i = 0; i < a.Length; i++) a.SetValue(Filled(a.GetValue(i), type.GetElementType(), depth), i);
+				return a;
+			}
+			// Unity serializes no deeper than seven levels.
+			if (depth >= 7 || !type.IsClass || type.IsAbstract || typeof(Object).IsAssignableFrom(type) || type.Assembly == typeof(object).Assembly || !type.IsDefined(typeof(SerializableAttribute), false)) return value;
+			value = value ?? Activator.CreateInstance(type, true);
+			FillSerialized(value, depth + 1);
+			return value;
 		}
 		static void CopyFields(object source, object copy, Dictionary<Object, Object> map) {
 			for (Type t = source.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)

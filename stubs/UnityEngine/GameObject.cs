@@ -57,6 +57,7 @@ namespace UnityEngine {
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (Type t in req.types) if (t != null && GetComponent(t) == null) AddComponent(t);
 			Component c = Attach((Component)Activator.CreateInstance(componentType, true));
+			if (c is MonoBehaviour) Engine.FillSerialized(c, 0);
 			Engine.Added(c);
 			return c;
 		}

@@ -14,7 +14,9 @@ namespace UnityEngine {
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		static HashSet<string> held = new HashSet<string>(), wasHeld = new HashSet<string>();
 		static List<Touch> touchList = new List<Touch>();
-		static int nextFinger;
+		static int nextFinger, lastTaps;
+		static float lastTapTime;
+		static Vector2 lastTapPosition;
 
 		public static Vector3 mousePosition, acceleration;
 		public static string inputString = "";
@@ -46,8 +48,12 @@ namespace UnityEngine {
 		public static void SetKey(KeyCode key, bool down) { Set(Key(key), down); }
 		public static void SetMouseButton(int button, bool down) { Set("mouse " + button, down); }
 		static void Set(string name, bool down) { if (down) held.Add(name); else held.Remove(name); }
+		// A touch that begins within 0.3 s of the last one and near it counts one tap more (2 for a double tap).
 		public static int AddTouch(Vector2 position) {
-			touchList.Add(new Touch { fingerId = nextFinger, position = position, phase = TouchPhase.Began, tapCount = 1 });
+			lastTaps = lastTaps > 0 && Time.realtimeSinceStartup - lastTapTime <= 0.3f && (position - lastTapPosition).magnitude <= 50 ? lastTaps + 1 : 1;
+			lastTapTime = Time.realtimeSinceStartup;
+			lastTapPosition = position;
+			touchList.Add(new Touch { fingerId = nextFinger, position = position, phase = TouchPhase.Began, tapCount = lastTaps });
 			return nextFinger++;
 		}
 		public static void MoveTouch(int fingerId, Vector2 position) {
@@ -79,7 +85,7 @@ namespace UnityEngine {
 		}
 		internal static void ResetInput() {
 			axes.Clear(); held.Clear(); wasHeld.Clear(); touchList.Clear();
-			nextFinger = 0;
+			nextFinger = lastTaps = 0;
 			mousePosition = acceleration = Vector3.zero;
 			inputString = "";
 		}

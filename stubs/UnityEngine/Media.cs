@@ -76,6 +76,7 @@ namespace UnityEngine {
 		public void Stop(string name) { AnimationState s = this[name]; if (s != null) Stop(s); }
 		static void Stop(AnimationState s) { s.playing = false; s.time = 0; }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.playing; }
+		internal override void EngineAwake() { if (playAutomatically && clip) Play(clip.name); }
 
 		// Once/Default stop and rewind at the end, ClampForever holds at the end, Loop/PingPong go on.
 		internal override void EngineUpdate(float deltaTime) {

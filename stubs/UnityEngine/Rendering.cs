@@ -18,6 +18,19 @@ namespace UnityEngine {
 		public bool enabled = true;
 		Material[] mats = new Material[1];
 		Material owned;
+		bool seen;
+
+		// After LateUpdate: a renderer is seen while its position is in view of an enabled camera; its object gets
+		// OnBecameVisible when that starts and OnBecameInvisible when it stops.
+		internal static void SendVisibility() {
+			Object[] cameras = FindObjectsOfType(typeof(Camera));
+			foreach (Renderer r in FindObjectsOfType(typeof(Renderer))) {
+				bool now = r.enabled && Array.Exists(cameras, c => ((Camera)c).enabled && ((Camera)c).Sees(r.transform.position));
+				if (now == r.seen) continue;
+				r.seen = now;
+				r.SendMessage(now ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+			}
+		}
 
 		public Material sharedMaterial {
 			get { return mats.Length > 0 ? mats[0] : null; }
@@ -29,7 +42,7 @@ namespace UnityEngine {
 			get { if (owned == null || sharedMaterial != owned) sharedMaterial = owned = new Material(sharedMaterial); return owned; }
 			set { sharedMaterial = owned = value; }
 		}
-		internal override void AfterCopy(Component original) { mats = (Material[])mats.Clone(); owned = null; }
+		internal override void AfterCopy(Component original) { mats = (Material[])mats.Clone(); owned = null; seen = false; }
 	}
 
 	public class Camera : Behaviour {
@@ -47,6 +60,12 @@ namespace UnityEngine {
 			float t = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), w = Screen.width, h = Screen.height;
 			Vector3 p = transform.rotation * (new Vector3((2f * position.x / w - 1f) * t * w / h, (2f * position.y / h - 1f) * t, 1f) * 0.3f);
 			return new Ray(transform.position + p, p);
+		}
+		// In front of the near plane and inside the viewport.
+		internal bool Sees(Vector3 point) {
+			Vector3 p = Quaternion.Inverse(transform.rotation) * (point - transform.position);
+			float t = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * p.z;
+			return p.z >= 0.3f && Math.Abs(p.y) <= t && Math.Abs(p.x) <= t * Screen.width / Screen.height;
 		}
 	}
 
