@@ -130,10 +130,7 @@ public class PlayerRigTests : SceneTest {
 
 	// Two taps on a button; the second stays down until the returned finger lifts.
 	static int DoubleTap(float x) {
-		int first = Input.AddTouch(new Vector2(x, 50));
-		Engine.Step();
-		Input.EndTouch(first);
-		Engine.Step();
+		Tap(x, Screen.height - 50);
 		int second = Input.AddTouch(new Vector2(x, 50));
 		Engine.Step();
 		return second;

@@ -374,13 +374,6 @@ public class RunnerGameTests : SceneTest {
 		}
 	}
 
-	// A finger on the screen for one frame; guiY counts from the top as GUI rects do.
-	static void Tap(float x, float guiY) {
-		int id = Input.AddTouch(new Vector2(x, Screen.height - guiY));
-		Engine.Step();
-		Input.EndTouch(id);
-		Engine.Step();
-	}
 	static float Peak(Runner runner, float seconds) {
 		float top = float.NegativeInfinity;
 		Engine.Run(seconds, () => { top = System.Math.Max(top, runner.transform.position.y); return false; });

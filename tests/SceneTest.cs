@@ -15,6 +15,13 @@ public abstract class SceneTest {
 		Input.SetMouseButton(0, false);
 		Engine.Step();
 	}
+	// A finger on the screen for one frame; guiY counts from the top as GUI rects do.
+	protected static void Tap(float x, float guiY) {
+		int id = Input.AddTouch(new Vector2(x, Screen.height - guiY));
+		Engine.Step();
+		Input.EndTouch(id);
+		Engine.Step();
+	}
 	// The runner level's player: a Runner on its CharacterController above a long ground collider.
 	protected static Runner BuildRunner() {
 		GameObject ground = new GameObject("Ground", typeof(BoxCollider));

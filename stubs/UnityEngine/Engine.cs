@@ -313,9 +313,7 @@ namespace UnityEngine {
 		// A script added to the scene gets what the scene's data holds for the serialized fields its author left
 		// empty: an empty array, and an instance of a [Serializable] class in a field or an array element.
 		internal static void FillSerialized(object target, int depth) {
-			for (Type t = target.GetType(); t != null && t.Assembly != typeof(Object).Assembly && t != typeof(object); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (Serialized(f)) f.SetValue(target, Filled(f.GetValue(target), f.FieldType, depth));
+			foreach (FieldInfo f in SerializedFields(target.GetType())) f.SetValue(target, Filled(f.GetValue(target), f.FieldType, depth));
 		}
 		static object Filled(object value, Type type, int depth) {
 			if (type.IsArray && type.GetArrayRank() == 1) {
@@ -329,10 +327,14 @@ namespace UnityEngine {
 			FillSerialized(value, depth + 1);
 			return value;
 		}
-		static void CopyFields(object source, object copy, Dictionary<Object, Object> map) {
-			for (Type t = source.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+		// The serialized fields of the type and its bases, down to the engine's own base classes.
+		static IEnumerable<FieldInfo> SerializedFields(Type type) {
+			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (Serialized(f)) f.SetValue(copy, CopyValue(f.GetValue(source), map));
+					if (Serialized(f)) yield return f;
+		}
+		static void CopyFields(object source, object copy, Dictionary<Object, Object> map) {
+			foreach (FieldInfo f in SerializedFields(source.GetType())) f.SetValue(copy, CopyValue(f.GetValue(source), map));
 		}
 		static object CopyValue(object value, Dictionary<Object, Object> map) {
 			if (value == null || value is string || value.GetType().IsValueType) return value;
