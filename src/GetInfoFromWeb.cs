@@ -12,6 +12,7 @@ public class GetInfoFromWeb : MonoBehaviour
 	
 		// Start is suspended here until the download finishes.
 		yield return (www);
+		if (!string.IsNullOrEmpty(www.error)) yield break;
 	
 		site = www.data;
 	

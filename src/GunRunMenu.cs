@@ -145,6 +145,7 @@ public class GunRunMenu : MonoBehaviour {
 				scoresBol = false;
 				loadingGUI.gameObject.SetActiveRecursively (true);
 			
+				CancelInvoke("Nubaltejimas");
 				InvokeRepeating("Baltejimas", 0, 0.05f);
 			}
 
@@ -190,6 +191,7 @@ public class GunRunMenu : MonoBehaviour {
 
 			if(GUI.Button(new Rect (x/5*3.6f, 2*(y/3.125f)-y/9, x/9, x/9), infoButton)) { //moreInfo
 				audio.Play();
+				CancelInvoke("Nubaltejimas");
 				InvokeRepeating("Baltejimas4", 0, 0.05f);
 			}
 
@@ -197,6 +199,7 @@ public class GunRunMenu : MonoBehaviour {
 			if(GUI.Button(new Rect (x/5*2.9f, 2*(y/3.125f)-y/9, x/9, x/9), tutorial)) { //tutorial
 				Destroy (adds);
 				audio.Play();
+				CancelInvoke("Nubaltejimas");
 				InvokeRepeating("Baltejimas3", 0, 0.05f);
 
 			}
@@ -228,6 +231,7 @@ public class GunRunMenu : MonoBehaviour {
 			if(GUI.Button(new Rect (x/2-x/7.5f, y/1.55f, x/9, x/9), yesButton)) { //yes
 				audio.Play();
 				exitMenuOn = false;
+				CancelInvoke("Nubaltejimas");
 				InvokeRepeating("Baltejimas2", 0, 0.05f);
 			}
 			

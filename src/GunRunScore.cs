@@ -75,7 +75,7 @@ public class GunRunScore : MonoBehaviour {
 		int highScore4R = PlayerPrefs.GetInt("HighScore4");
 		int highScore5R = PlayerPrefs.GetInt("HighScore5");
 
-		if (score > PlayerPrefs.GetInt("HighScore1")){
+		if (score >= PlayerPrefs.GetInt("HighScore1")){
 			PlayerPrefs.SetInt("HighScore2", highScore1R);
 			PlayerPrefs.SetInt("HighScore3", highScore2R);
 			PlayerPrefs.SetInt("HighScore4", highScore3R);
@@ -83,25 +83,25 @@ public class GunRunScore : MonoBehaviour {
 
 			PlayerPrefs.SetInt("HighScore1", score);
 		}
-		if (score < PlayerPrefs.GetInt("HighScore1") && score > PlayerPrefs.GetInt("HighScore2")){
+		if (score < PlayerPrefs.GetInt("HighScore1") && score >= PlayerPrefs.GetInt("HighScore2")){
 			PlayerPrefs.SetInt("HighScore3", highScore2R);
 			PlayerPrefs.SetInt("HighScore4", highScore3R);
 			PlayerPrefs.SetInt("HighScore5", highScore4R);
 
 			PlayerPrefs.SetInt("HighScore2", score);
 		}
-		if (score < PlayerPrefs.GetInt("HighScore2") && score > PlayerPrefs.GetInt("HighScore3")){
+		if (score < PlayerPrefs.GetInt("HighScore2") && score >= PlayerPrefs.GetInt("HighScore3")){
 			PlayerPrefs.SetInt("HighScore4", highScore3R);
 			PlayerPrefs.SetInt("HighScore5", highScore4R);
 			
 			PlayerPrefs.SetInt("HighScore3", score);
 		}
-		if (score < PlayerPrefs.GetInt("HighScore3") && score > PlayerPrefs.GetInt("HighScore4")){
+		if (score < PlayerPrefs.GetInt("HighScore3") && score >= PlayerPrefs.GetInt("HighScore4")){
 			PlayerPrefs.SetInt("HighScore5", highScore4R);
 
 			PlayerPrefs.SetInt("HighScore4", score);
 		}
-		if (score < PlayerPrefs.GetInt("HighScore4") && score > PlayerPrefs.GetInt("HighScore5")){
+		if (score < PlayerPrefs.GetInt("HighScore4") && score >= PlayerPrefs.GetInt("HighScore5")){
 
 			PlayerPrefs.SetInt("HighScore5", score);
 		}

@@ -53,6 +53,7 @@ public class LogoLoading : MonoBehaviour {
 		logo.color = logoColor;
 		if (logo.color.a < 0.02f){
 			logo.gameObject.SetActiveRecursively (false);
+			CancelInvoke("Nubaltejimas");
 			StartCoroutine(Wait2());
 
 		}
@@ -86,6 +87,7 @@ public class LogoLoading : MonoBehaviour {
 		gameName.color = nameColor;
 		if (gameName.color.a < 0.02f){
 			gameName.gameObject.SetActiveRecursively (false);
+			CancelInvoke("Nubaltejimas1");
 			Application.LoadLevel ("menu");
 		}
 	}

@@ -164,22 +164,21 @@ public class Runner : MonoBehaviour
             if (airTime > 3) Time.timeScale = 1.0f;
         }
 
-        // Tilt under moveThreshold leaves rightSpeed unchanged, so the runner keeps the last
-        // sideways speed instead of stopping.
+        // Tilt under moveThreshold stops the sideways speed.
         float m = Mathf.Abs(iPx);
         float s = Mathf.Sign(iPx);
         if (m > moveThreshold)
             rightSpeed = leftRightSpeed * -1 * s * m;
+        else rightSpeed = 0;
 
         //Perspective Camera Rotation
         if (!StartSlow) cameraTransform.Rotate(0, 0, iPx / 2);
 
 
         //BARRELLL (JUMP) PORABBBBB
-        if (Input.GetButton("Jump"))
+        if (Input.GetButton("Jump") && controller.isGrounded)
         {
-            // The Jump button has no grounded check, so holding it keeps vertical speed at
-            // jumpSpeed.
+            // Like the jump buttons, the Jump button is taken only while grounded.
             moveDirection.y = jumpSpeed;
             cameraAnim.animation.Play("jumpLook");
         }
@@ -188,7 +187,8 @@ public class Runner : MonoBehaviour
         moveDirection.z = speed;
         moveDirection.x = rightSpeed;
 
-        // Gravity keeps accumulating into moveDirection.y every frame, including while grounded.
+        // Gravity accumulates into moveDirection.y while airborne; on the ground a fall starts from rest.
+        if (controller.isGrounded && moveDirection.y < 0) moveDirection.y = 0;
         moveDirection.y -= gravity * Time.deltaTime;
         controller.Move(moveDirection * Time.deltaTime);
 

@@ -10,6 +10,9 @@ public class RunnerGameTests : SceneTest {
 		Engine.Run(2.5f);
 		Assert.True(loading.logo.color.a > 0.5f);
 		Assert.Equal(0f, loading.gameName.color.a);
+		Engine.Run(4f, () => !loading.logo.gameObject.active);
+		Engine.Run(1f);	// 0.5 s wait, then 0.02 every 0.05 s
+		Assert.InRange(loading.gameName.color.a, 0.1f, 0.3f);
 		Assert.True(Engine.Run(12f, () => Engine.LevelRequested != null));
 		Assert.Equal("menu", Engine.LevelRequested);
 		Assert.False(loading.logo.gameObject.active);
@@ -69,6 +72,11 @@ public class RunnerGameTests : SceneTest {
 		Tap(100, 100);
 		Assert.True(Engine.Run(4f, () => Engine.LevelRequested != null));
 		Assert.Equal("run", Engine.LevelRequested);
+		Engine.Reset();
+		Menu(1f);	// the white screen still fading out
+		Tap(900, 100);
+		Tap(100, 100);
+		Assert.True(Engine.Run(4f, () => Engine.LevelRequested != null));
 	}
 
 	[Fact]
@@ -125,6 +133,12 @@ public class RunnerGameTests : SceneTest {
 		Assert.InRange(Peak(runner, 1.5f), 2.3f, 2.7f);
 		Tap(500, 600);
 		Assert.InRange(Peak(runner, 1.5f), 1.3f, 1.6f);
+		// Off the edge after a while on the ground, the fall starts from rest.
+		Engine.Run(2f);
+		Object.Destroy(GameObject.Find("Ground"));
+		float y = runner.transform.position.y;
+		Engine.Run(0.25f);
+		Assert.InRange(runner.transform.position.y, y - 0.9f, y - 0.4f);
 	}
 
 	[Fact]
@@ -389,7 +403,7 @@ public class RunnerGameTests : SceneTest {
 		return zone.AddComponent<T>();
 	}
 	// The menu once its white screen has faded out.
-	static GunRunMenu Menu() {
+	static GunRunMenu Menu(float wait = 3f) {
 		GunRunMenu menu = Add<GunRunMenu>("Menu");
 		menu.gameObject.AddComponent<AudioSource>();
 		menu.whiteScreen = Add<GUITexture>("White");
@@ -399,7 +413,7 @@ public class RunnerGameTests : SceneTest {
 		menu.startMesh = Add<TextMesh>("StartMesh");
 		menu.loadingGUI = Add<GUITexture>("Loading");
 		menu.musicComponent = new GameObject("Music", typeof(AudioSource));
-		Engine.Run(3f);
+		Engine.Run(wait);
 		return menu;
 	}
 	static MusicControl Music() {
