@@ -244,6 +244,14 @@ public class PlayerRigTests : SceneTest {
 		Engine.Run(2);
 		Assert.True(t.position.z > z + 10, "zipped to " + t.position);
 		Assert.Equal(1.6f, t.position.y, 2);
+		// A zipline turns the player to its heading; a rail more than 90 degrees off, to its reverse.
+		foreach (var (tag, heading) in new[] { ("Zipline", 120f), ("Rail", 300f) }) {
+			Engine.Reset();
+			t = Mover().transform;
+			Box(tag, new Vector3(0, 2.3f, 0), new Vector3(100, 1, 100), tag, true).transform.rotation = Quaternion.Euler(0, 120, 0);
+			Engine.Run(0.5f);
+			Assert.Equal(heading, t.eulerAngles.y, 1);
+		}
 	}
 
 	[Fact]
