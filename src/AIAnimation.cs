@@ -305,25 +305,27 @@ public class AIAnimation : MonoBehaviour
 	
 		if(aiNoLocomotion.hasNoLocomotion){
 			Vector3 localVelocity = t.InverseTransformDirection(controller.velocity);
+			// Unarmed, the first entry's clips are used, as in the locomotion branches.
+			int animIndex = hasWeapon? aiWeapons.weaponIndex : 0;
 			if (velocityMagnitude <= aiMovement.minMovementSpeed)
-				a.CrossFade (aiAnims[aiWeapons.weaponIndex].noLocomotionStand.name, 0.1f);
+				a.CrossFade (aiAnims[animIndex].noLocomotionStand.name, 0.1f);
 
 			
 			else if (cm.movement.maxForwardSpeed <= aiMovement.walkSpeed){
-				a.CrossFade(aiAnims[aiWeapons.weaponIndex].noLocomotionWalk.name, 0.1f);
+				a.CrossFade(aiAnims[animIndex].noLocomotionWalk.name, 0.1f);
 				// Playback rate follows actual speed over walkSpeed, clamped to 0.5 to 2, and
 				// reverses when moving backwards; e.g. 3 m/s at walkSpeed 2 plays at 1.5 times
 				// speedMultiplier.
-				a[aiAnims[aiWeapons.weaponIndex].noLocomotionWalk.name].speed = aiNoLocomotion.speedMultiplier * Mathf.Clamp(velocityMagnitude / aiMovement.walkSpeed, 0.5f, 2) * Mathf.Sign(localVelocity.z);
+				a[aiAnims[animIndex].noLocomotionWalk.name].speed = aiNoLocomotion.speedMultiplier * Mathf.Clamp(velocityMagnitude / aiMovement.walkSpeed, 0.5f, 2) * Mathf.Sign(localVelocity.z);
 				if(grounded && Time.time > aiNoLocomotion.footstepTimer)
-					aiNoLocomotion.footstepTimer = Time.time + 0.5f * a[aiAnims[aiWeapons.weaponIndex].noLocomotionWalk.name].length / Mathf.Abs(a[aiAnims[aiWeapons.weaponIndex].noLocomotionWalk.name].speed);
+					aiNoLocomotion.footstepTimer = Time.time + 0.5f * a[aiAnims[animIndex].noLocomotionWalk.name].length / Mathf.Abs(a[aiAnims[animIndex].noLocomotionWalk.name].speed);
 					
 			}
 			else if (cm.movement.maxForwardSpeed > aiMovement.walkSpeed){
-				a.CrossFade (aiAnims[aiWeapons.weaponIndex].noLocomotionRun.name, 0.1f);
-				a[aiAnims[aiWeapons.weaponIndex].noLocomotionRun.name].speed = aiNoLocomotion.speedMultiplier * Mathf.Clamp(velocityMagnitude / aiMovement.runSpeed, 0.5f, 2) * Mathf.Sign(localVelocity.z);
+				a.CrossFade (aiAnims[animIndex].noLocomotionRun.name, 0.1f);
+				a[aiAnims[animIndex].noLocomotionRun.name].speed = aiNoLocomotion.speedMultiplier * Mathf.Clamp(velocityMagnitude / aiMovement.runSpeed, 0.5f, 2) * Mathf.Sign(localVelocity.z);
 				if(grounded && Time.time > aiNoLocomotion.footstepTimer)
-					aiNoLocomotion.footstepTimer = Time.time + 0.5f * a[aiAnims[aiWeapons.weaponIndex].noLocomotionRun.name].length / Mathf.Abs(a[aiAnims[aiWeapons.weaponIndex].noLocomotionRun.name].speed);
+					aiNoLocomotion.footstepTimer = Time.time + 0.5f * a[aiAnims[animIndex].noLocomotionRun.name].length / Mathf.Abs(a[aiAnims[animIndex].noLocomotionRun.name].speed);
 			}		
 		}
 	}

@@ -59,10 +59,10 @@ public class WaveSpawn : MonoBehaviour
 
 	public virtual void Enemies()	
 	{
-		// Extra spawning happens only when onetime is false, using the enemies array from the
-		// latest FixedUpdate.
+		// Extra spawning happens only when onetime is false and no wave is spawning, using the
+		// enemies array from the latest FixedUpdate.
 		if(!onetime)
-			if(enemies.Length < defaultSpawnNum)
+			if(enemies.Length < defaultSpawnNum && !isSpawning)
 				StartCoroutine(SpawnEnemies(waves[I]));
 	}
 
@@ -113,7 +113,7 @@ public class WaveSpawn : MonoBehaviour
 
 		bool b = true;
 		if (updatingWave == b) 
-			if(doneCountdown == true)
+			if(doneCountdown == true && waveNumber < totalWaves)
 			{
 				I++;
 				waveNumber++;
@@ -146,6 +146,7 @@ public class WaveSpawn : MonoBehaviour
 			timer = false;
 			doneCountdown = true;
 			ResetM();
+			UpdateWave();
 		}
 	}
 
@@ -158,11 +159,13 @@ public class WaveSpawn : MonoBehaviour
 	public virtual void Update () 
 	{
 		//update wave if certain num of enemies are alive
-		if(enemyCounter == 5 && isSpawning == false || enemyCounter == 12 && isSpawning == false)
+		// The countdown starts once; when it is done, Timer updates the wave.
+		if((enemyCounter == 5 && isSpawning == false || enemyCounter == 12 && isSpawning == false) && !updatingWave)
 		{
 			updatingWave = true;
 			timer = true;
 			doneCountdown = false;
+			StartCoroutine(Timer());
 			UpdateWave();
 		}
 	}

@@ -214,7 +214,8 @@ public class EnemyTests : SceneTest {
 		GameObject soldier = Prefab("Soldier");
 		soldier.tag = "enemy";
 		WaveSpawn w = Add<WaveSpawn>("Waves");
-		w.waves = new[] { new Wave { waveType = Wave.WaveType.Kill, spawnWait = 1, enemies = new[] { soldier } } };
+		w.onetime = false;	// under five enemies, one more spawn of the wave, not one per physics step
+		w.waves = new[] { new Wave { waveType = Wave.WaveType.Kill, spawnWait = 1, enemies = new[] { soldier } }, new Wave { waveType = Wave.WaveType.Kill, spawnWait = 1, enemies = new[] { soldier } } };
 		w.spawnPoints = new[] { new GameObject("Point").transform };
 		w.spawnPoints[0].position = new Vector3(0, 0, 9);
 		Engine.Run(5.5f);
@@ -226,15 +227,27 @@ public class EnemyTests : SceneTest {
 		Assert.All(spawned, e => Assert.Equal(new Vector3(0, 0, 9), e.transform.position));
 		Assert.False(w.isSpawning);
 		Assert.Contains(GUI.drawn, d => d.text == "Enemies: 10\nWave: 1");
+		// Once an outside script lowers the count to 5, the next wave comes after the countdown; after the last, none.
+		WaveSpawn.enemyCounter = 5;
+		Engine.Run(1.5f);
+		Assert.Equal(2, w.waveNumber);
+		Assert.True(Engine.Run(11f, () => !w.isSpawning));
+		Assert.Equal(20, GameObject.FindGameObjectsWithTag("enemy").Length);
+		WaveSpawn.enemyCounter = 12;
+		Engine.Run(1.5f);
+		Assert.Equal(2, w.waveNumber);
+		Assert.Empty(Engine.Errors);
 	}
 
 	// An AI with no locomotion package (its own stand/walk/run clips) on a CharacterMotor above the ground.
-	static AIAnimation BuildAI(float y) {
+	static AIAnimation BuildAI(float y, bool armed = true) {
 		Box("Ground", new Vector3(0, -0.5f, 0), new Vector3(50, 1, 50));
-		GameObject g = new GameObject("AI", typeof(CharacterMotor), typeof(AIWeapons), typeof(AudioSource), typeof(CharacterDamageSimple));
+		GameObject g = new GameObject("AI", typeof(CharacterMotor), typeof(AudioSource), typeof(CharacterDamageSimple));
+		if (armed) g.AddComponent<AIWeapons>();
 		g.transform.position = new Vector3(0, y, 0);
 		Clips(g, "reload", "stand", "walk", "run", "jump");
 		AIAnimation ai = g.AddComponent<AIAnimation>();
+		ai.hasWeapon = armed;
 		ai.aiNoLocomotion.hasNoLocomotion = true;
 		ai.aiAnims = new[] { new AIAnims { noLocomotionStand = new AnimationClip { name = "stand" }, noLocomotionWalk = new AnimationClip { name = "walk" }, noLocomotionRun = new AnimationClip { name = "run" } } };
 		ai.aiJumping.jumpingAnimation = new AnimationClip { name = "jump" };
@@ -259,6 +272,12 @@ public class EnemyTests : SceneTest {
 		ai.SendMessage("SetSpeed", 0f);
 		Engine.Run(0.5f);
 		Assert.True(a.IsPlaying("stand"));
+		// Unarmed, with no AIWeapons, it takes the first entry's clips.
+		Engine.Reset();
+		a = BuildAI(1, false).animation;
+		Engine.Run(0.5f);
+		Assert.True(a.IsPlaying("stand"));
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
