@@ -28,8 +28,8 @@ public class GlassPieceSC : MonoBehaviour
 			
         else
         {
-            Instantiate(glassBits, transform.position, Quaternion.identity); // create these instead of directly emitting
-            glassBits.worldVelocity = Vector3.zero;
+            ParticleEmitter bits = (ParticleEmitter)Instantiate(glassBits, transform.position, Quaternion.identity); // create these instead of directly emitting
+            bits.worldVelocity = Vector3.zero;
         }
 		
         Destroy(gameObject);

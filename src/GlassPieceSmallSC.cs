@@ -18,8 +18,8 @@ public class GlassPieceSmallSC : MonoBehaviour
 			
         else
         {
-            Instantiate(glassBitsSmall, transform.position, Quaternion.identity);
-            glassBitsSmall.worldVelocity = Vector3.zero;
+            ParticleEmitter bits = (ParticleEmitter)Instantiate(glassBitsSmall, transform.position, Quaternion.identity);
+            bits.worldVelocity = Vector3.zero;
         }
 		
         Destroy(gameObject);

@@ -96,6 +96,9 @@ public class MachineGun : MonoBehaviour
 					audio.loop = false;
 			}   
 		}
+		// Without a muzzleFlash the shot sound stops looping the same way.
+		else if (audio && m_LastFrameShot != Time.frameCount)
+			audio.loop = false;
     }
     
     // Draw the raycasting

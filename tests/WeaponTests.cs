@@ -80,6 +80,7 @@ public class WeaponTests : SceneTest {
 	[Fact]
 	public void MachineGunShootsTheEnemyAndReloadsWhileClipsRemain() {
 		MachineGun gun = Gun(true, 0);
+		gun.gameObject.AddComponent<AudioSource>();
 		CharacterDamageSimple enemy = Target("Enemy", 0);
 		enemy.gameObject.AddComponent<Rigidbody>().useGravity = false;
 		Hold("Fire1", 30);
@@ -87,6 +88,7 @@ public class WeaponTests : SceneTest {
 		Assert.Equal(0, gun.GetBulletsLeft());
 		Assert.True(enemy.rigidbody.velocity.z > 0);
 		Engine.Run(0.5f);
+		Assert.False(gun.audio.loop);	// no muzzle flash: the shot sound still stops
 		Assert.Equal(4, gun.GetBulletsLeft());
 		Assert.Equal(0, gun.clips);
 		Hold("Fire1", 60);
