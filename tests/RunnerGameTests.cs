@@ -402,7 +402,7 @@ public class RunnerGameTests : SceneTest {
 		zone.transform.localScale = new Vector3(20, 4, 1);
 		return zone.AddComponent<T>();
 	}
-	// The menu once its white screen has faded out.
+	// The menu after wait seconds; the default 3 s lets its white screen fade out.
 	static GunRunMenu Menu(float wait = 3f) {
 		GunRunMenu menu = Add<GunRunMenu>("Menu");
 		menu.gameObject.AddComponent<AudioSource>();
