@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class CharacterDamageSimple : MonoBehaviour {
@@ -37,9 +36,7 @@ public class CharacterDamageSimple : MonoBehaviour {
 	public static void CopyTransformsRecurse (Transform src, Transform dst) {
 		dst.position= src.position;
 		dst.rotation= src.rotation;
-		var _enumerator = UnityRuntimeServices.GetEnumerator(dst);
-		while (_enumerator.MoveNext()){
-			Transform child= (Transform)_enumerator.Current;
+		foreach (Transform child in dst){
 			var curSrc= src.Find(child.name);
 			if (((bool)curSrc)){
 				CopyTransformsRecurse(curSrc, child);

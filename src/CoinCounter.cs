@@ -1,7 +1,5 @@
-using Boo.Lang;
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

@@ -11,29 +11,21 @@ public class Destroyit : MonoBehaviour {
 	public IEnumerator Start () {
 		Vector3 explosionPosition= transform.position;
 		var colliders= Physics.OverlapSphere(explosionPosition, explosionRadius);
-		{
-			var enumerator = colliders.GetEnumerator();
-			while (enumerator.MoveNext()){
-				var hit= (Collider)enumerator.Current;
-				Vector3 closestPoint= hit.ClosestPointOnBounds(explosionPosition);
-				float distance= Vector3.Distance(closestPoint, explosionPosition);
-				// Damage falls off with distance to the collider's bounds, e.g. radius 0.1,
-				// distance 0.05, damage 10 gives 5.
-				float hitPoints= 1 - Mathf.Clamp01(distance / explosionRadius);
-				hitPoints *= explosionDamage;
-				// Sent upwards so a parent's damage script receives it; objects without
-				// ApplyDamage are skipped.
-				hit.SendMessageUpwards("ApplyDamage", hitPoints, SendMessageOptions.DontRequireReceiver);
-			}
+		foreach (Collider hit in colliders){
+			Vector3 closestPoint= hit.ClosestPointOnBounds(explosionPosition);
+			float distance= Vector3.Distance(closestPoint, explosionPosition);
+			// Damage falls off with distance to the collider's bounds, e.g. radius 0.1,
+			// distance 0.05, damage 10 gives 5.
+			float hitPoints= 1 - Mathf.Clamp01(distance / explosionRadius);
+			hitPoints *= explosionDamage;
+			// Sent upwards so a parent's damage script receives it; objects without
+			// ApplyDamage are skipped.
+			hit.SendMessageUpwards("ApplyDamage", hitPoints, SendMessageOptions.DontRequireReceiver);
 		}
 		colliders= Physics.OverlapSphere(explosionPosition, explosionRadius);
-		{
-			var enumerator2 = colliders.GetEnumerator();
-			while (enumerator2.MoveNext()){
-				var hit2= (Collider)enumerator2.Current;
-				if (((bool)hit2.rigidbody)){
-					hit2.rigidbody.AddExplosionForce(explosionPower, explosionPosition, explosionRadius, 3);
-				}
+		foreach (Collider hit in colliders){
+			if (((bool)hit.rigidbody)){
+				hit.rigidbody.AddExplosionForce(explosionPower, explosionPosition, explosionRadius, 3);
 			}
 		}
 		if (((bool)particleEmitter)){

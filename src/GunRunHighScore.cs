@@ -1,6 +1,5 @@
 using System;
 
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -30,7 +29,7 @@ public class GunRunHighScore : MonoBehaviour
         highScore4 = PlayerPrefs.GetInt("HighScore4");
         highScore5 = PlayerPrefs.GetInt("HighScore5");
         // The text is built once and doesn't reflect scores saved while this screen is open.
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("YOUR HIGHSCORES", "\n"), "1.    "), highScore1), "\n"), "2.    "), highScore2), "\n"), "3.    "), highScore3), "\n"), "4.    "), highScore4), "\n"), "5.    "), highScore5);
+        text = "YOUR HIGHSCORES" + "\n" + "1.    " + highScore1 + "\n" + "2.    " + highScore2 + "\n" + "3.    " + highScore3 + "\n" + "4.    " + highScore4 + "\n" + "5.    " + highScore5;
     }
 
     public virtual void OnGUI()

@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine: PlayerPrefs (in memory), Application, Screen, Debug, attributes, enums, and the
-// two UnityScript runtime helpers the converted scripts call.
+// Stand-in for the Unity engine: PlayerPrefs (in memory), Application, Screen, Debug, attributes and enums.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -51,16 +49,4 @@ namespace UnityEngine {
 	public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-}
-
-namespace Boo.Lang { }
-namespace Boo.Lang.Runtime {
-	public static class RuntimeServices {
-		public static string op_Addition(object a, object b) { return string.Concat(a, b); }
-	}
-}
-namespace UnityScript.Lang {
-	public static class UnityRuntimeServices {
-		public static IEnumerator GetEnumerator(object obj) { return obj is IEnumerable ? ((IEnumerable)obj).GetEnumerator() : new object[] { obj }.GetEnumerator(); }
-	}
 }
