@@ -32,23 +32,23 @@ public class BasicAIRay : MonoBehaviour {
 	public void Update () {
 		// Tag lookups run only while the target is unset; a destroyed target compares as null, so
 		// another tagged object is picked up.
-		if (target == null && ((bool)GameObject.FindWithTag("Player"))){
+		if (target == null && GameObject.FindWithTag("Player")){
 			target = GameObject.FindWithTag("Player").transform;
 		}
-		if (allyTarget == null && ((bool)GameObject.FindWithTag("Ally"))){
+		if (allyTarget == null && GameObject.FindWithTag("Ally")){
 			allyTarget = GameObject.FindWithTag("Ally").transform;
 		}
 		if (iswalking == true){
 			Walk();
 		}
-		if (((bool)target) && CanAttackTarget()){
+		if (target && CanAttackTarget()){
 			// Slerp covers turnSpeed * deltaTime of the remaining angle per frame, e.g. 5 * 0.02 =
 			// 10%.
 			Quaternion rotation = Quaternion.LookRotation(target.position -transform.position, Vector3.up);
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * turnSpeed);
 		}
 		// Runs after the player turn, so when both are in sight the ally rotation is applied last.
-		if (((bool)allyTarget) && CanAttackAllyTarget()){
+		if (allyTarget && CanAttackAllyTarget()){
 			Quaternion rotation2= Quaternion.LookRotation(allyTarget.position -transform.position, Vector3.up);
 			transform.rotation= Quaternion.Slerp(transform.rotation, rotation2, Time.deltaTime * turnSpeed);
 		}

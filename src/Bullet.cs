@@ -8,7 +8,7 @@ public class Bullet : MonoBehaviour {
 	
 	public void Start () {
 		// Removes a bullet that never collides after timeOut seconds.
-		Invoke("Kill", (float)timeOut);
+		Invoke("Kill", timeOut);
 	}
 	
 	public void OnCollisionEnter (Collision collision) {
@@ -21,7 +21,7 @@ public class Bullet : MonoBehaviour {
 	
 	public virtual void Kill () {
 		var emitter= (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
-		if (((bool)emitter)){
+		if (emitter){
 			emitter.emit= false;
 		}
 		// Detached children outlive the bullet, so trail particles already emitted can fade out.

@@ -20,10 +20,10 @@ public class CharacterDamageSimple : MonoBehaviour {
 	public virtual void Detonate () {
 		// Destroy takes effect at frame end, so the transform is still readable below.
 		Destroy(gameObject);
-		if (((bool)dieSound)){
+		if (dieSound){
 			AudioSource.PlayClipAtPoint(dieSound, transform.position);
 		}
-		if (((bool)deadReplacement)){
+		if (deadReplacement){
 			Transform dead= (Transform)Instantiate(deadReplacement, transform.position, transform.rotation);
 			CopyTransformsRecurse(transform, dead);
 		}
@@ -38,7 +38,7 @@ public class CharacterDamageSimple : MonoBehaviour {
 		dst.rotation= src.rotation;
 		foreach (Transform child in dst){
 			var curSrc= src.Find(child.name);
-			if (((bool)curSrc)){
+			if (curSrc){
 				CopyTransformsRecurse(curSrc, child);
 			}
 		}

@@ -33,7 +33,7 @@ public class Credits : MonoBehaviour
 		Color color = whiteScreen.GetComponent<GUITexture>().color;
 		color.a = 0f;
 		whiteScreen.GetComponent<GUITexture>().color = color;
-		text = "" + "Credits" + "\n" + "\n " + "Art: " + "\n " + "  " + "\n " + " Brabeza Jalrelia" + " " + "\n " + "------------------------" + "  " + "\n " + "  Programmers: " + "  " + "\n " + "\n " + "  Brabeza Jalrelia" + "\n " + "\n " + "  Lorbefen Brisavia (CodeName: WeltaRix)" + "\n " + "------------------------" + "\n " + "  Music:" + "\n " + "  " + "\n" + " Decisions   Kevin MacLeod (incompetech.com)" + "  " + "\n" + " Harmful or Fatal   Kevin MacLeod (incompetech.com)" + "  " + "\n" + " Bet you can ver2   Kevin MacLeod (incompetech.com)";
+		text = "Credits" + "\n" + "\n " + "Art: " + "\n " + "  " + "\n " + " Brabeza Jalrelia" + " " + "\n " + "------------------------" + "  " + "\n " + "  Programmers: " + "  " + "\n " + "\n " + "  Brabeza Jalrelia" + "\n " + "\n " + "  Lorbefen Brisavia (CodeName: WeltaRix)" + "\n " + "------------------------" + "\n " + "  Music:" + "\n " + "  " + "\n" + " Decisions   Kevin MacLeod (incompetech.com)" + "  " + "\n" + " Harmful or Fatal   Kevin MacLeod (incompetech.com)" + "  " + "\n" + " Bet you can ver2   Kevin MacLeod (incompetech.com)";
 		textM.text = text;
 	}
 

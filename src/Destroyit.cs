@@ -24,16 +24,16 @@ public class Destroyit : MonoBehaviour {
 		}
 		colliders= Physics.OverlapSphere(explosionPosition, explosionRadius);
 		foreach (Collider hit in colliders){
-			if (((bool)hit.rigidbody)){
+			if (hit.rigidbody){
 				hit.rigidbody.AddExplosionForce(explosionPower, explosionPosition, explosionRadius, 3);
 			}
 		}
-		if (((bool)particleEmitter)){
+		if (particleEmitter){
 			particleEmitter.emit= true;
 			yield return new WaitForSeconds(0.5f);
 			particleEmitter.emit= false;
 		}
 		// When an emitter exists, this runs only after the half-second emission.
-		Destroy(gameObject, (float)explosionTimeout);
+		Destroy(gameObject, explosionTimeout);
 	}
 }

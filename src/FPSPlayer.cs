@@ -155,7 +155,7 @@ public class FPSPlayer : MonoBehaviour
 			// And check if we're running
 			if (ctrl.isGrounded && ctrl.velocity.magnitude > .3F) {
 			
-				AudioClip soundPlayed = walkSounds[(int) UnityEngine.Random.Range(0, walkSounds.Length)];
+				AudioClip soundPlayed = walkSounds[UnityEngine.Random.Range(0, walkSounds.Length)];
 
 				// Quieter, because we're walking
 				audioWalk.clip = soundPlayed;

@@ -341,7 +341,7 @@ public class Runner : MonoBehaviour
         moveDirection = transform.TransformDirection(moveDirection);
         moveDirection *= climbSpeed;
 
-        cameraAnim.animation.Play("" + randomAnim);
+        cameraAnim.animation.Play(randomAnim);
         // Movement stays disabled for the 2 s climb, then all values return to their main
         // settings.
         yield return new WaitForSeconds(2);

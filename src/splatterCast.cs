@@ -16,8 +16,8 @@ public class splatterCast : MonoBehaviour
 			{
 				// Needs a Camera on this object. The splat sits 2.5 units out along the surface
 				// normal and is destroyed after 2 seconds.
-				object splatter = Instantiate( splat, hit.point + ( hit.normal * 2.5F ), Quaternion.identity );
-				Destroy( (UnityEngine.Object) splatter, 2 );
+				UnityEngine.Object splatter = Instantiate( splat, hit.point + ( hit.normal * 2.5F ), Quaternion.identity );
+				Destroy( splatter, 2 );
 			}
 		}
 	}

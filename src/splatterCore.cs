@@ -19,8 +19,8 @@ public class splatterCore : UnityEngine.MonoBehaviour
 		while (count <= total)
 		{
 			count++;
-			UnityEngine.Vector3 direction = this.transform.TransformDirection(UnityEngine.Random.onUnitSphere * (float)1);
-			if (UnityEngine.Physics.Raycast(this.transform.position, direction, out this.hit, (float)10))
+			UnityEngine.Vector3 direction = this.transform.TransformDirection(UnityEngine.Random.onUnitSphere);
+			if (UnityEngine.Physics.Raycast(this.transform.position, direction, out this.hit, 10))
 			{
 				// Offset 0.1 along the normal so the splat sits off the surface.
 				UnityEngine.GameObject splat = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.drip, this.hit.point + this.hit.normal * 0.1f, UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.up, this.hit.normal));
@@ -37,8 +37,8 @@ public class splatterCore : UnityEngine.MonoBehaviour
 				splat.transform.localScale = scaleZ;
 				// Exclusive bound: 0, 1 or 2 degrees.
 				angle = UnityEngine.Random.Range(0, 3);
-				splat.transform.RotateAround(this.hit.point, this.hit.normal, (float)angle);
-				UnityEngine.Object.Destroy(splat, (float)3);
+				splat.transform.RotateAround(this.hit.point, this.hit.normal, angle);
+				UnityEngine.Object.Destroy(splat, 3);
 			}
 		}
 	}

@@ -10,7 +10,7 @@ public class zombie : UnityEngine.MonoBehaviour
 	{
 		// GetComponent yields null for colliders without FPSPlayer; the check skips them.
 		FPSPlayer player = (FPSPlayer)col.GetComponent(typeof(FPSPlayer));
-		if (player) player.ApplyDamage((float)this.damage);
+		if (player) player.ApplyDamage(this.damage);
 	}
 	public virtual void Main()
 	{
