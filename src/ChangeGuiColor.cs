@@ -16,7 +16,6 @@ public class ChangeGuiColor : MonoBehaviour {
 	
 	public virtual void SetHud() {
 		RaycastHit hit;
-		hit= new RaycastHit();
 		Vector3 fwd= transform.TransformDirection(Vector3.forward);
 		Vector3 pos= transform.parent.position;
 		// The ray starts at the parent's position but uses this object's forward. Its 300-unit

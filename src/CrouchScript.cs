@@ -25,10 +25,9 @@ public class CrouchScript : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI() {
-		bool crouchCheck= true;
 		if (GUI.Button(new Rect(x, y, a, a), btnTexture)) isCrouching= (isCrouching) ? false : true;
 		// Crouching height is 40% of the standing height.
-		if (isCrouching==crouchCheck) h= height * 0.4f;
+		if (isCrouching) h= height * 0.4f;
 		if (!isCrouching) h= height;
 		float oldHeight= ch.height;
 		// Eases toward the target height instead of snapping to it.

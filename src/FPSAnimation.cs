@@ -591,9 +591,8 @@ public class FPSAnimation : MonoBehaviour
 		if (!crouch)
 		{
 			controller.height = crouchedControllerHeight;
-			float centerY = crouchedControllerCenterY;
 			Vector3 center = controller.center;
-			center.y = centerY;
+			center.y = crouchedControllerCenterY;
 			controller.center = center;
 			playerObjectPos = crouchedPlayerObjectY;
 			crouch = true;
@@ -601,9 +600,8 @@ public class FPSAnimation : MonoBehaviour
 		else
 		{
 			controller.height = currControllerHeight;
-			float centerY = currControllerCenterY;
 			Vector3 center = controller.center;
-			center.y = centerY;
+			center.y = currControllerCenterY;
 			controller.center = center;
 			playerObjectPos = currPlayerObjectY;
 			crouch = false;

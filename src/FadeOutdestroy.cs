@@ -14,17 +14,12 @@ public class FadeOutdestroy : MonoBehaviour {
 	
 	public virtual void FadeOut() {
 		fader -= fadeAmount;
-		int i= 0;
-		Component[] tempcs= GetComponentsInChildren(typeof(Renderer));
-		for (int cs= tempcs.Length;i < cs;i++) {
-			float tempFloat= fader;
-			Color tempColor= ((Renderer)tempcs[i]).renderer.material.color;
-			float tempColor_a;
+		foreach (Renderer childRenderer in GetComponentsInChildren(typeof(Renderer))) {
+			Color color= childRenderer.material.color;
 			// Alpha is replaced by fader for every child renderer, whatever each renderer's own
 			// alpha was.
-			tempColor.a=tempColor_a= tempFloat;
-			Color tempColor2;
-			((Renderer)tempcs[i]).renderer.material.color=tempColor2= tempColor;
+			color.a= fader;
+			childRenderer.material.color= color;
 		}
 		if (!(fader > 0)) Destroy(gameObject);
 	}

@@ -161,7 +161,7 @@ public class MachineGun : MonoBehaviour
 
         if (tracersOn) 
         {
-        	GameObject t = (GameObject)Instantiate(bulletPrefab, spawnPoint.position, spawnPoint.rotation);
+        	Instantiate(bulletPrefab, spawnPoint.position, spawnPoint.rotation);
         }
 		
 		if (isPlayer == true)
@@ -261,7 +261,7 @@ public class MachineGun : MonoBehaviour
 			
 	        if (tracersOn) 
 	        {
-	        	GameObject t = (GameObject)Instantiate(bulletPrefab, pos, spawnPoint.rotation);
+	        	Instantiate(bulletPrefab, pos, spawnPoint.rotation);
 	        }
 	        
 	        if(Physics.Raycast(pos, direction, out hit, range)) {
@@ -343,10 +343,8 @@ public class MachineGun : MonoBehaviour
     }
     
     public virtual float  AllAmmo (){
-	    float allAmmo = 0;
 	    // Counts 30 per spare clip whatever bulletsPerClip is: 20 clips and 12 bullets give 612.
-	    allAmmo = clips*30 + GetBulletsLeft();
-		return allAmmo;
+		return clips*30 + GetBulletsLeft();
     }
     
     public virtual int  GetBulletsLeft (){

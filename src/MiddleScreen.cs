@@ -25,9 +25,7 @@ public class MiddleScreen : MonoBehaviour
 										0));
         
         if(Physics.Raycast(ray, out hit)) {
-        	var pos = hit.point;
-        	
-        	target.position = pos;
+        	target.position = hit.point;
         }
     }
 }

@@ -219,7 +219,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 		}
 	
@@ -242,7 +242,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -267,7 +267,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -280,7 +280,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -304,7 +304,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -317,7 +317,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -340,7 +340,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 		}
@@ -363,7 +363,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 		}
@@ -390,7 +390,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -403,7 +403,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -427,7 +427,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -440,7 +440,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -462,7 +462,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 		}
@@ -485,7 +485,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 		}
@@ -513,7 +513,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -526,7 +526,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -550,7 +550,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -563,7 +563,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -586,7 +586,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	 		for (var j = 0; j < shotLimit; j++){
 				yield	return new  WaitForSeconds ( TimeBeforeSpawn);
@@ -598,7 +598,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 		}
@@ -623,7 +623,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -636,7 +636,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	 		
 	 		for (var o = 0; o < shotLimit2; o++){
@@ -649,7 +649,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 		}
@@ -671,7 +671,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 		}
@@ -694,7 +694,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 	
 		}
@@ -721,7 +721,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -734,7 +734,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	 		
 	 		for (var o = 0; o < shotLimit2; o++){
@@ -747,7 +747,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 		}
 	}
@@ -773,7 +773,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -786,7 +786,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	 		
 	 		for (var o = 0; o < shotLimit2; o++){
@@ -799,7 +799,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 		}
 	}
@@ -822,7 +822,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 		}
@@ -846,7 +846,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -859,7 +859,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -884,7 +884,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -897,7 +897,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	 		
 	 		for (var o = 0; o < shotLimit2; o++){
@@ -910,7 +910,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 		}
 	}
@@ -933,7 +933,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	 		for (var j = 0; j < shotLimit; j++){
 				yield	return new  WaitForSeconds ( TimeBeforeSpawn);
@@ -945,7 +945,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -968,7 +968,7 @@ public class SpawnerSimple : MonoBehaviour
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 		}
 	}
@@ -991,7 +991,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 		}
 	}
@@ -1014,7 +1014,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -1027,7 +1027,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -1053,7 +1053,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -1066,7 +1066,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	 		
 	 		for (var o = 0; o < shotLimit2; o++){
@@ -1079,7 +1079,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 		}
 	}
@@ -1102,7 +1102,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 
 	 		for (var j = 0; j < shotLimit; j++){
@@ -1115,7 +1115,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -1139,7 +1139,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 
 	 		for (var j = 0; j < shotLimit; j++){
@@ -1152,7 +1152,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -1175,7 +1175,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 	 		
 	 		for (var j = 0; j < shotLimit; j++){
@@ -1188,7 +1188,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 		}
 	}
@@ -1214,7 +1214,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 	
 	 		for (var j = 0; j < shotLimit; j++){
@@ -1227,7 +1227,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation); 
 	 		}
 	 		
 	 		for (var o = 0; o < shotLimit2; o++){
@@ -1240,7 +1240,7 @@ public virtual   IEnumerator  Wave24 (){
 				clone.transform.parent = AllEnemies.transform;
 				
 					//instantiate spawnor
-					var clone2 = Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
+					Instantiate(spawnor, spawnLocation.position, spawnLocation.rotation);
 	 		}
 		}
 	}

@@ -33,7 +33,7 @@ public class SuicideBomber : MonoBehaviour {
 	public virtual void Boom() {
 		// The explosion copies the bomber's own position and rotation before the bomber is
 		// removed.
-		GameObject temp= (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+		Instantiate(explosion, transform.position, transform.rotation);
 		Destroy(gameObject);
 	}
 	

@@ -25,9 +25,7 @@ public class TrackGenerator : MonoBehaviour
 		int value= Mathf.Abs(UnityEngine.Random.Range(0,track1.Length));
 		// Rotate is relative, so picking 180 flips the spawn point's current heading.
 		spawnpoint.Rotate(0,numbers[UnityEngine.Random.Range(0,numbers.Length)],0);
-		GameObject gameObject=null;
-		gameObject=track1[value];
-		GameObject gameObject_2=(GameObject)Instantiate(gameObject,spawnpoint.position,spawnpoint.rotation);
+		Instantiate(track1[value],spawnpoint.position,spawnpoint.rotation);
 		// Moves in local space; defaults drop the trigger 10 and advance it 10.
 		transform.Translate(0,moveDown,addDistance);
 	}

@@ -22,10 +22,9 @@ public class TutorialEnd : MonoBehaviour {
 	
     public virtual void Start() {
 		
-		int i = 0;
         Color c = whiteScreen.color;
         // The white overlay starts fully transparent, and the fade raises alpha from here.
-        c.a = i;
+        c.a = 0;
         whiteScreen.color = c;
 		
 		x = Screen.width;		//get the screen size
@@ -42,9 +41,8 @@ public class TutorialEnd : MonoBehaviour {
 	// optionbuttons functions
 	
     public virtual void Baltejimas() {
-		float f = whiteScreen.color.a + 0.02f;
         Color c = whiteScreen.color;
-        c.a = f;
+        c.a += 0.02f;
         whiteScreen.color = c;
         // This runs every 0.05 s and alpha rises 0.02 per call, so loading starts after about 50
         // calls, roughly 2.5 s at time scale 1.
@@ -53,9 +51,8 @@ public class TutorialEnd : MonoBehaviour {
 	}
 
     public virtual void Baltejimas2() {
-		float f = whiteScreen.color.a + 0.02f;
         Color c = whiteScreen.color;
-        c.a = f;
+        c.a += 0.02f;
         whiteScreen.color = c;
         if(whiteScreen.color.a > 0.98f)
 			Application.LoadLevel("menu");

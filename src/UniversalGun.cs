@@ -245,7 +245,7 @@ public class UniversalGun : MonoBehaviour {
 					// Stops the projectile hitting its own shooter.
 					Physics.IgnoreCollision(instantiatedProjectile.collider, t.root.collider);
 				} else {
-					GameObject projectile = Spawner.Spawn(bullet[i],t.position,t.rotation);
+					Spawner.Spawn(bullet[i],t.position,t.rotation);
 				}
 				t.localRotation=currentRotation;
 			}

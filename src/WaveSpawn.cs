@@ -85,9 +85,8 @@ public class WaveSpawn : MonoBehaviour
 		}
 		if(wave.waveType.ToString() == "Timed")
 		{
-		float inf = Mathf.Infinity;
 		// An int is always below infinity, so a Timed wave never ends and isSpawning stays true.
-		for(int i = 0; i < inf; i++)
+		for(int i = 0; i < Mathf.Infinity; i++)
 		{
 			yield return new WaitForSeconds (wave.spawnWait);
 			GameObject go = wave.enemies [Random.Range(0, wave.enemies.Length)];
@@ -111,8 +110,7 @@ public class WaveSpawn : MonoBehaviour
 	public virtual void  UpdateWave()
 	{
 
-		bool b = true;
-		if (updatingWave == b) 
+		if (updatingWave) 
 			if(doneCountdown == true && waveNumber < totalWaves)
 			{
 				I++;
@@ -132,8 +130,7 @@ public class WaveSpawn : MonoBehaviour
 	public bool timer;
 	public virtual IEnumerator Timer()
 	{
-		bool b = true;
-		if(timer == b)
+		if(timer)
 		{
 		m = (int) waveWaitTime;
 		// The countdown takes waveWaitTime + 1 ticks; 5 gives ticks at 5 down to 0, six seconds.

@@ -18,8 +18,10 @@ public class camerDelay : MonoBehaviour
 		// Rotation, y and z ease in by deltaTime*speed per frame, e.g. 0.016*0.1 = 0.0016. x snaps
 		// exactly.
 		transform.rotation = Quaternion.Slerp(transform.rotation, to.rotation, Time.deltaTime * speed);
-		float temp_3_10 = Mathf.Lerp(transform.position.y, to.position.y, Time.deltaTime * speed); Vector3 temp_4_8 = transform.position; temp_4_8.y = temp_3_10; transform.position = temp_4_8;
-		float temp_3_12 = Mathf.Lerp(transform.position.z, to.position.z, Time.deltaTime * speed); Vector3 temp_4_10 = transform.position; temp_4_10.z = temp_3_12; transform.position = temp_4_10;
-		float temp_2_9 = to.position.x; Vector3 temp_3_11 = transform.position; temp_3_11.x = temp_2_9; transform.position = temp_3_11;
+		Vector3 position = transform.position;
+		position.y = Mathf.Lerp(position.y, to.position.y, Time.deltaTime * speed);
+		position.z = Mathf.Lerp(position.z, to.position.z, Time.deltaTime * speed);
+		position.x = to.position.x;
+		transform.position = position;
 	}
 }

@@ -16,8 +16,7 @@ public class conveyorBelt : MonoBehaviour {
 		clip.name= "test";
 		// The offset goes from 0 to 1 over 1/scrollSpeed seconds and then loops. At 0.1 that is
 		// one full texture cycle every 10 seconds.
-		AnimationCurve tempCurve= AnimationCurve.Linear(0,0,1/scrollSpeed,1);
-		clip.SetCurve("",typeof(Material),"_MainTex.offset.y",tempCurve);
+		clip.SetCurve("",typeof(Material),"_MainTex.offset.y",AnimationCurve.Linear(0,0,1/scrollSpeed,1));
 		animationBind.AddClip(clip,clip.name);
 		animationBind.wrapMode= WrapMode.Loop;
 		animationBind.Play(clip.name);

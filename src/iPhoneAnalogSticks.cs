@@ -46,8 +46,8 @@ public class iPhoneAnalogSticks : MonoBehaviour {
 			}
 			if (touch.phase==TouchPhase.Moved) {
 				if (leftStickDown && leftStickTouchId==touch.fingerId) {
-					Vector2 tempVect2= touch.position-leftStickCenter;
-					Vector3 input= new Vector3(tempVect2.x, 0, tempVect2.y);
+					Vector2 offset= touch.position-leftStickCenter;
+					Vector3 input= new Vector3(offset.x, 0, offset.y);
 					if (!(input.sqrMagnitude <= 1)) input.Normalize();
 				}
 				if (rightStickDown && rightStickTouchId==touch.fingerId) {

@@ -26,18 +26,12 @@ public class splatterCore : UnityEngine.MonoBehaviour
 				UnityEngine.GameObject splat = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.drip, this.hit.point + this.hit.normal * 0.1f, UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.up, this.hit.normal));
 				// Same factor on x and z; y is left unscaled.
 				float scale = UnityEngine.Random.value;
-				int angle;
-				float scaledX = splat.transform.localScale.x * scale;
-				UnityEngine.Vector3 scaleX = splat.transform.localScale;
-				scaleX.x = scaledX;
-				splat.transform.localScale = scaleX;
-				float scaledZ = splat.transform.localScale.z * scale;
-				UnityEngine.Vector3 scaleZ = splat.transform.localScale;
-				scaleZ.z = scaledZ;
-				splat.transform.localScale = scaleZ;
+				UnityEngine.Vector3 localScale = splat.transform.localScale;
+				localScale.x *= scale;
+				localScale.z *= scale;
+				splat.transform.localScale = localScale;
 				// Exclusive bound: 0, 1 or 2 degrees.
-				angle = UnityEngine.Random.Range(0, 3);
-				splat.transform.RotateAround(this.hit.point, this.hit.normal, angle);
+				splat.transform.RotateAround(this.hit.point, this.hit.normal, UnityEngine.Random.Range(0, 3));
 				UnityEngine.Object.Destroy(splat, 3);
 			}
 		}
