@@ -476,8 +476,8 @@ public class FPSAnimation : MonoBehaviour
 			}
 			else
 				readyToFire = false;
-			foreach (AimWeapons arr in aimWeapons)
-				arr.on = noAimWhenBusy ? aim && !busy : aim;
+			foreach (AimWeapons aimWeapon in aimWeapons)
+				aimWeapon.on = noAimWhenBusy ? aim && !busy : aim;
 			// Sighting always forces aim and keeps resetting the lower-weapon timer.
 			if (FPSCamera.downSight)
 			{

@@ -20,7 +20,7 @@ public class FPSAnims
     public AnimationClip changeWeaponAnim;
     public bool setTimeForChange;
     /// <summary>
-    /// Seconds for a weapon change, presumably used only when setTimeForChange is set.
+    /// Seconds for a weapon change, used only when setTimeForChange is set.
     /// </summary>
     public float timeForChangeWeapon = 0.3f;
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Serializable so Unity shows and saves the min and max vectors as one nested field in the
-/// inspector.
+/// The player's health: ApplyDamage lowers it with pain sounds and Die leaves a dead body in the
+/// player's place; it regenerates, and the heartbeat and the red overlay follow it.
 /// </summary>
 [System.Serializable]
 public class FPSPlayer : MonoBehaviour

@@ -23,7 +23,7 @@ public class WaveSpawn : MonoBehaviour
 	public int incriment = 5;
 
 	public static int enemyCounter;
-	int I;
+	int waveIndex;
 
 	int defaultSpawnNum = 5;
 
@@ -37,15 +37,15 @@ public class WaveSpawn : MonoBehaviour
 	public virtual void  Start () 
 	{
 		totalWaves = waves.Length;
-		I = wave  - 1;
-		waveNumber = I + 1;
+		waveIndex = wave  - 1;
+		waveNumber = waveIndex + 1;
 
 		waveWait = waveWaitTime;
 
 		incrimentAll = incriment;
 		score = 0;
 
-		StartCoroutine(SpawnEnemies(waves[I]));
+		StartCoroutine(SpawnEnemies(waves[waveIndex]));
 	}
     
     public virtual void  FixedUpdate ()
@@ -63,7 +63,7 @@ public class WaveSpawn : MonoBehaviour
 		// enemies array from the latest FixedUpdate.
 		if(!onetime)
 			if(enemies.Length < defaultSpawnNum && !isSpawning)
-				StartCoroutine(SpawnEnemies(waves[I]));
+				StartCoroutine(SpawnEnemies(waves[waveIndex]));
 	}
 
 	public virtual IEnumerator SpawnEnemies (Wave wave)
@@ -113,9 +113,9 @@ public class WaveSpawn : MonoBehaviour
 		if (updatingWave) 
 			if(doneCountdown == true && waveNumber < totalWaves)
 			{
-				I++;
+				waveIndex++;
 				waveNumber++;
-				StartCoroutine(SpawnEnemies(waves[I]));
+				StartCoroutine(SpawnEnemies(waves[waveIndex]));
 				updatingWave = false;
 				createWave = false;
 				doneCountdown = true;
