@@ -24,8 +24,8 @@ public class CameraSwitch : MonoBehaviour
 		if (CamswitchButton.tapCount >= 1 && !CamswitchButton.IsFingerDown())
 		{
 			cameraSwitch = !cameraSwitch;
-			camera1.GetComponent<Camera>().enabled = cameraSwitch;
-			camera2.GetComponent<Camera>().enabled = !cameraSwitch;
+			camera1.enabled = cameraSwitch;
+			camera2.enabled = !cameraSwitch;
 		}
 	}
 

@@ -42,11 +42,11 @@ public class CoinCounter : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		alpha = 1f;
-		Congratulation.GetComponent<GUIText>().enabled = false;
-		Congratulation1.GetComponent<GUIText>().enabled = false;
+		Congratulation.enabled = false;
+		Congratulation1.enabled = false;
 		yield return new WaitForSeconds(35f);
-		Cam.GetComponent<Camera>().enabled = false;
-		fpsCam.GetComponent<Camera>().enabled = true;
+		Cam.enabled = false;
+		fpsCam.enabled = true;
 		Coins.text = "Coins left   " + score.ToString();
 	}
 
@@ -90,13 +90,13 @@ public class CoinCounter : MonoBehaviour
 			{
 				fadeOut();
 				yield return new WaitForSeconds(1f);
-				Cam.GetComponent<Camera>().enabled = true;
-				fpsCam.GetComponent<Camera>().enabled = false;
+				Cam.enabled = true;
+				fpsCam.enabled = false;
 				yield return new WaitForSeconds(1f);
-				Coins.GetComponent<GUIText>().enabled = false;
+				Coins.enabled = false;
 				fadeIn();
-				Congratulation.GetComponent<GUIText>().enabled = true;
-				Congratulation1.GetComponent<GUIText>().enabled = true;
+				Congratulation.enabled = true;
+				Congratulation1.enabled = true;
 			}
 		}
 		yield break;

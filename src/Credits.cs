@@ -30,9 +30,9 @@ public class Credits : MonoBehaviour
 		// Screen size is read only once, so a later resize doesn't move the button.
 		x = Screen.width;
 		y = Screen.height;
-		Color color = whiteScreen.GetComponent<GUITexture>().color;
+		Color color = whiteScreen.color;
 		color.a = 0f;
-		whiteScreen.GetComponent<GUITexture>().color = color;
+		whiteScreen.color = color;
 		text = "Credits" + "\n" + "\n " + "Art: " + "\n " + "  " + "\n " + " Brabeza Jalrelia" + " " + "\n " + "------------------------" + "  " + "\n " + "  Programmers: " + "  " + "\n " + "\n " + "  Brabeza Jalrelia" + "\n " + "\n " + "  Lorbefen Brisavia (CodeName: WeltaRix)" + "\n " + "------------------------" + "\n " + "  Music:" + "\n " + "  " + "\n" + " Decisions   Kevin MacLeod (incompetech.com)" + "  " + "\n" + " Harmful or Fatal   Kevin MacLeod (incompetech.com)" + "  " + "\n" + " Bet you can ver2   Kevin MacLeod (incompetech.com)";
 		textM.text = text;
 	}
@@ -52,12 +52,12 @@ public class Credits : MonoBehaviour
 
 	public virtual void Baltejimas()
 	{
-		Color color = whiteScreen.GetComponent<GUITexture>().color;
+		Color color = whiteScreen.color;
 		// Alpha rises 0.02 every 0.05 s. Starting from 0, it passes 0.7 after about 36 calls (~1.8
 		// s), and then the menu loads.
 		color.a += 0.02f;
-		whiteScreen.GetComponent<GUITexture>().color = color;
-		if (whiteScreen.GetComponent<GUITexture>().color.a > 0.7f)
+		whiteScreen.color = color;
+		if (whiteScreen.color.a > 0.7f)
 		{
 			Application.LoadLevel("menu");
 		}

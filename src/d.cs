@@ -13,14 +13,14 @@ public class d : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		flyingCam.GetComponent<Camera>().enabled = true;
-		fpsCam.GetComponent<Camera>().enabled = false;
-		joystick.GetComponent<GUITexture>().enabled = false;
+		flyingCam.enabled = true;
+		fpsCam.enabled = false;
+		joystick.enabled = false;
 		// After 50 seconds of flyover, the first-person camera and the joystick take over.
 		yield return new WaitForSeconds(50f);
-		flyingCam.GetComponent<Camera>().enabled = false;
-		fpsCam.GetComponent<Camera>().enabled = true;
-		joystick.GetComponent<GUITexture>().enabled = true;
+		flyingCam.enabled = false;
+		fpsCam.enabled = true;
+		joystick.enabled = true;
 	}
 
 	public virtual void Main()
