@@ -39,7 +39,8 @@ public class WeaponTests : SceneTest {
 		Engine.Step();
 		foreach (string k in keys) Input.SetKey(k, false);
 	}
-	static void Click(float x, float y) {
+	// A left click at a screen point (y from the bottom, as Input.mousePosition), released before the next frame.
+	static void ClickScreenPoint(float x, float y) {
 		Input.mousePosition = new Vector3(x, y, 0);
 		Input.SetMouseButton(0, true);
 		Engine.Step();
@@ -293,7 +294,7 @@ public class WeaponTests : SceneTest {
 		Assert.Equal(Color.red, zoom.AimHud.color);
 		Assert.Equal(Color.red, tint.hud.color);
 		Assert.False(zoom.end.active);
-		Click(Screen.width * 0.9f + 5, Screen.height * 0.2f - 5);
+		ClickScreenPoint(Screen.width * 0.9f + 5, Screen.height * 0.2f - 5);
 		Assert.False(zoom.start.active);
 		Assert.True(zoom.end.active);
 		Assert.False(zoom.AimHud.gameObject.active);
@@ -467,7 +468,7 @@ public class WeaponTests : SceneTest {
 		prefab.particleEmitter.emit = false;
 		prefab.particleEmitter.minEnergy = 0.5f;
 		init.expPrefab = prefab.transform;
-		Click(Screen.width / 2, Screen.height / 2);
+		ClickScreenPoint(Screen.width / 2, Screen.height / 2);
 		GameObject explosion = GameObject.Find("Explosion(Clone)");
 		Near(new Vector3(0, 0, -2.7f), explosion.transform.position);
 		Engine.Run(0.5f);
@@ -486,7 +487,7 @@ public class WeaponTests : SceneTest {
 		Box("Wall", new Vector3(0, 0, 10), new Vector3(40, 40, 1));
 		cast.splat = Prefab("Splat", typeof(splatterCore));
 		cast.splat.GetComponent<splatterCore>().drip = Prefab("Drip");
-		Click(Screen.width / 2, Screen.height / 2);
+		ClickScreenPoint(Screen.width / 2, Screen.height / 2);
 		Near(new Vector3(0, 0, 7), GameObject.Find("Splat(Clone)").transform.position);
 		Object[] drips = Array.FindAll(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "Drip(Clone)");
 		Assert.NotEmpty(drips);
